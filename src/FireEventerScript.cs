@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update have no effect.
+/// </summary>
+public class FireEventerScript : MonoBehaviour {
+
+	void Start () {
+        
+        		
+	}
+
+	void Update () {		
+	}
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+namespace QUADETRA.QUADETRAExtendedPlayerPrefs
+{
+    public class ExtendedPlayerPrefsUtils
+    {
+        /// <summary>
+        /// Each read makes several JNI calls; cache the result if it is read often.
+        /// </summary>
+        public static string InternalPath
+        {
+            get
+            {
+                using (var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+                using (var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    // The canonical path resolves symlinks, so it can differ from the raw files
+                    // directory path.
+                    return currentActivity.Call<AndroidJavaObject>("getFilesDir").Call<string>("getCanonicalPath");
+                }
+            }
+        }
+
+        public static string ExternalPath
+        {
+            get
+            {
+                using (var unityPlayer = new AndroidJavaClass("android.os.Environment"))
+                using (var currentActivity = unityPlayer.CallStatic<AndroidJavaObject>("getExternalStorageDirectory"))
+                {
+                    // Builds the app-specific external folder by hand, e.g. "/storage/emulated/0"
+                    // + "/Android/data/" + package + "/files".
+                    return currentActivity.Call<string>("getAbsolutePath") + "/Android/data/" + AndroidPackageName + "/files";
+                }
+            }
+        }
+
+        /// <summary>
+        /// Read from the application context of the current activity, so it needs a running Unity
+        /// player.
+        /// </summary>
+        public static string AndroidPackageName
+        {
+            get
+            {
+                using (var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+                using (var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+                {
+                    return currentActivity.Call<AndroidJavaObject>("getApplicationContext").Call<string>("getPackageName");
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class ReachabilityChecker : MonoBehaviour {
+
+
+	public ReachabilityChecker ()
+	{
+	}
+
+	public static bool IsReachable()
+	{
+		InternetChecker check = new InternetChecker ();
+		if (!check.IsOnline ()) {
+			AndroidMessage.Create("Planktons", "Please connect to the internet to use this feature.");
+			return false;
+		}
+
+		return true;
+	}
+	
+}
