@@ -4,17 +4,20 @@ using System.Collections.Generic;
 using System;
 using System.Linq;
 
+public enum POPs {
+	A,
+	B,
+	C,
+	L = A,
+	G = C,
+}
 public class AdsManager : MonoBehaviour {
+	public static AdsManager Instance;
 
 	[System.Serializable]
 	public struct InterstitialProviders {
 		public PromotionProvider managerObject;
 		public Providers nameEnum;
-	}
-	public enum POPs {
-		A,
-		B,
-		C,
 	}
 	public enum Providers {
 		InMobi,
@@ -100,6 +103,7 @@ public class AdsManager : MonoBehaviour {
 	}
 	private bool onAppPausedFinished = true;
 	void Awake() {
+		Instance = this;
 		SecurePlayerPrefs.SetInt("OutFromAppForActions",0,"YOUR_PREFS_KEY");
 		if(!AdsFree())
 		{
@@ -435,7 +439,7 @@ public class AdsManager : MonoBehaviour {
 		}
 		return false;
 	}
-	public bool IsRewardedVideoAvailable()
+	public bool HasRewardedVideo()
 	{
 		return videoManager.IsRewardedVideoAvailable();
 	}

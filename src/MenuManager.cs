@@ -302,16 +302,14 @@ public class MenuManager: MonoBehaviour			// Handles the in-game sequences
 		Menu.GetComponent<CanvasGroup>().interactable = bEnableButtons;
 		GemsMenu.GetComponent<CanvasGroup>().interactable = bEnableButtons;
 	}
-	void DisableButtons(bool obj)
+	void DisableButtons()
 	{
-		if(obj){
 			HomeButton.GetComponent<Button>().enabled = false;
 			// Shares bEnableButtons with the rewarded-video pair, so an interstitial and a
 			// rewarded video overlapping would overwrite each other's saved state.
 			bEnableButtons = Menu.GetComponent<CanvasGroup>().interactable;
 			Menu.GetComponent<CanvasGroup>().interactable = false;
 			GemsMenu.GetComponent<CanvasGroup>().interactable = false;
-		}
 	}
 	void EnableButtonsShowPleaseWait()
 	{
@@ -343,16 +341,16 @@ public class MenuManager: MonoBehaviour			// Handles the in-game sequences
 	{
 		// Every subscription here is mirrored in OnDisable so a destroyed menu never receives ad
 		// or purchase callbacks.
-		AdsManagerEventHandler.RewardedVideoFinishedWithRewardEvent += RewardedVideoFinished;
-		AdsManagerEventHandler.RewardedVideoStartedEvent += MuteSound;
+		AdsManager.RewardedVideoFinishedEvent += RewardedVideoFinished;
+		AdsManager.RewardedVideoStartedEvent += MuteSound;
 		SSCustomActionButton.IAPPurchasedEventFinished += EnableButtonsShowPleaseWait;
 		SSCustomActionButton.IAPPurchasedEventStarted += DisableButtonsShowPleaseWait;
 
-		AdsManagerEventHandler.InterstitialWillShowSimpleEvent += DisableButtons;
-		AdsManagerEventHandler.InterstitialDismissedSimpleEvent += EnableButtons;
+		AdsManager.InterstitialWillShowEvent += DisableButtons;
+		AdsManager.InterstitialDidCloseEvent += EnableButtons;
 
-		AdsManagerEventHandler.RewardedVideoStartedEvent += DisableButtonsRewardedVideo;
-		AdsManagerEventHandler.RewardedVideoFinishedWithRewardEvent += EnableButtonsRewardedVideo;
+		AdsManager.RewardedVideoStartedEvent += DisableButtonsRewardedVideo;
+		AdsManager.RewardedVideoFinishedEvent += EnableButtonsRewardedVideo;
 		
 		// Both events route to the cockpit before the app leaves the foreground.
 		MoreGamesFeaturing.WillEnterBackground += Cockpit.WillLeaveForActions;
@@ -361,17 +359,17 @@ public class MenuManager: MonoBehaviour			// Handles the in-game sequences
 	}
 	void OnDisable()
 	{
-		AdsManagerEventHandler.RewardedVideoFinishedWithRewardEvent-= RewardedVideoFinished;
-		AdsManagerEventHandler.RewardedVideoStartedEvent -= MuteSound;
+		AdsManager.RewardedVideoFinishedEvent-= RewardedVideoFinished;
+		AdsManager.RewardedVideoStartedEvent -= MuteSound;
 
 		SSCustomActionButton.IAPPurchasedEventFinished -= EnableButtonsShowPleaseWait;
 		SSCustomActionButton.IAPPurchasedEventStarted -= DisableButtonsShowPleaseWait;
 
-		AdsManagerEventHandler.InterstitialWillShowSimpleEvent -= DisableButtons;
-		AdsManagerEventHandler.InterstitialDismissedSimpleEvent -= EnableButtons;
+		AdsManager.InterstitialWillShowEvent -= DisableButtons;
+		AdsManager.InterstitialDidCloseEvent -= EnableButtons;
 
-		AdsManagerEventHandler.RewardedVideoStartedEvent -= DisableButtonsRewardedVideo;
-		AdsManagerEventHandler.RewardedVideoFinishedWithRewardEvent -= EnableButtonsRewardedVideo;
+		AdsManager.RewardedVideoStartedEvent -= DisableButtonsRewardedVideo;
+		AdsManager.RewardedVideoFinishedEvent -= EnableButtonsRewardedVideo;
 
 		MoreGamesFeaturing.WillEnterBackground -= Cockpit.WillLeaveForActions;
 		GiftLocalNotificationExtension.OnBeforePresentingDialog -= Cockpit.WillLeaveForActions;

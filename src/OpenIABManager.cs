@@ -208,7 +208,7 @@ public class OpenIABManager : MonoBehaviour {
 			goDiamondScore.transform.GetChild(0).transform.localScale = new Vector3(1f, 1f, 1f);
 			goDiamondScore.GetComponent<Text>().text = (int.Parse(goDiamondScore.GetComponent<Text>().text) + 100).ToString();
 			ExtendedPlayerPrefs.SetInt("Diamond", int.Parse(goDiamondScore.GetComponent<Text>().text));
-			GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().CheckBlinkingImage();
+			SSCharacterUnlock.instance.CheckIfCharactersReadyToUnlock();
 			FlurryAnalytics.Instance().LogEvent("Gems100");
 		});
 	}
@@ -222,7 +222,7 @@ public class OpenIABManager : MonoBehaviour {
 			goDiamondScore.GetComponent<Text>().text = (int.Parse(goDiamondScore.GetComponent<Text>().text) + 250).ToString();
 			
 			ExtendedPlayerPrefs.SetInt("Diamond", int.Parse(goDiamondScore.GetComponent<Text>().text));
-			GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().CheckBlinkingImage();
+			SSCharacterUnlock.instance.CheckIfCharactersReadyToUnlock();
 			FlurryAnalytics.Instance().LogEvent("Gems250");
 		});
 	}
@@ -235,7 +235,7 @@ public class OpenIABManager : MonoBehaviour {
 			goDiamondScore.transform.GetChild(0).transform.localScale = new Vector3(1f, 1f, 1f);
 			goDiamondScore.GetComponent<Text>().text = (int.Parse(goDiamondScore.GetComponent<Text>().text) + 1000).ToString();
 			ExtendedPlayerPrefs.SetInt("Diamond", int.Parse(goDiamondScore.GetComponent<Text>().text));
-			GameObject.FindGameObjectWithTag("GameManager").GetComponent<GameManager>().CheckBlinkingImage();
+			SSCharacterUnlock.instance.CheckIfCharactersReadyToUnlock();
 			FlurryAnalytics.Instance().LogEvent("Gems1000");
 		});
 	}
@@ -257,11 +257,11 @@ public class OpenIABManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Needs an object tagged MainMenu that has a RemoveAds component; the same step also unlocks
+	/// Swaps the menu's Remove Ads button; the same step also unlocks
 	/// skin 1.
 	/// </summary>
 	private void removeAds() {
-		GameObject.FindGameObjectWithTag("MainMenu").GetComponent<RemoveAds>().ChangeIAPButton();
+		MenuManager.instance.ChangeRemoveAdsButton();
 		SecurePlayerPrefs.SetInt("AdsFree", 1, "Selmeto");
 		SSManager.Instance.UnlockSkin(1);
 		if (adsRemovedEvent != null) adsRemovedEvent();

@@ -2,6 +2,9 @@ using System;
 using Prime31;
 using QUADETRA;
 using QUADETRA.QUADETRAUtils;
+using QUADETRAUtils = QUADETRA.QUADETRAUtils;
+using QUADETRAExtendedPlayerPrefs = QUADETRA.QUADETRAExtendedPlayerPrefs;
+using POAIAP = QUADETRA.POAIAP;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -141,7 +144,7 @@ public class SSCustomActionButton : SSActionButton
 
                 POAIAP.IAP.Purchase(IAPProductEnum.RemoveAds, (bool obj) => {
     				if (obj) {
-    					GameObject.FindGameObjectWithTag ("MainMenu").GetComponent<RemoveAds> ().ChangeIAPButton ();
+    					MenuManager.instance.ChangeRemoveAdsButton ();
                         QUADETRA.QUADETRACockpit.Cockpit.AdsFreeAcquired();
     					SingletonGO<SSManager>.Instance.UnlockSkin (13);
     					UnlockSkinParticlesandInfo ();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using UnityEngine;
 using QUADETRA;
+using QUADETRAExtendedPlayerPrefs = QUADETRA.QUADETRAExtendedPlayerPrefs;
 
 
 /// <summary>
