@@ -13,6 +13,8 @@ namespace Prime31
     public class GoogleIAB
     {
         public static void consumeProduct(string sku) { }
+        public static void purchaseProduct(string sku) { }
+        public static void queryInventory(string[] skus) { }
     }
 }
 namespace GoogleMobileAds.Api

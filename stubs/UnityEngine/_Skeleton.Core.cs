@@ -42,6 +42,12 @@ namespace UnityEngine
     }
     public sealed class GameObject : Object
     {
+        public GameObject() { }
+        public GameObject(string name) { }
+        public GameObject(string name, params Type[] components) { }
+        public Component AddComponent(Type componentType) { throw null; }
+        public bool activeSelf { get { throw null; } }
+        public bool activeInHierarchy { get { throw null; } }
         public Transform transform { get { throw null; } set { } }
         public GameObject gameObject { get { throw null; } set { } }
         public string tag { get { throw null; } set { } }

@@ -189,6 +189,23 @@ namespace UnityEngine.EventSystems
 }
 namespace UnityEngine.SocialPlatforms
 {
+    public interface ILocalUser
+    {
+        bool authenticated { get; }
+        void Authenticate(Action<bool> callback);
+    }
+}
+namespace UnityEngine
+{
+    public static class Social
+    {
+        public static UnityEngine.SocialPlatforms.ILocalUser localUser { get { throw null; } }
+        public static void ReportScore(long score, string board, Action<bool> callback) { }
+        public static void ShowLeaderboardUI() { }
+    }
+}
+namespace UnityEngine.SocialPlatforms
+{
     public enum TimeScope
     {
         AllTime,
