@@ -1,8 +1,132 @@
 // The start: a headless host that builds the scenes in code and drives frames from typed commands.
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
 public static class Program
 {
+    const string Help = "commands: wait <seconds> | tap <x> <y> | drag <x1> <y1> <x2> <y2> [seconds] | click <object name> | "
+        + "key escape | pause | resume | offline | online | closead | dialog <0|1> | texts | find <tag or name> | help | quit";
+
     public static int Main(string[] args)
     {
+        int data = Array.IndexOf(args, "--data");
+        Application.persistentDataPath = Path.GetFullPath(data >= 0 && data + 1 < args.Length ? args[data + 1] : "data");
+        Directory.CreateDirectory(Application.persistentDataPath);
+        Connect("localhost");
+        Console.WriteLine("data folder: " + Application.persistentDataPath);
+
+        Scenes.RegisterAll();
+        SceneRegistry.LoadScene("Loading");
+        string progress = null;
+        // Loading runs until the game scene's menu is there, showing the progress as it changes.
+        Engine.RunUntil(() =>
+        {
+            GameObject percent = GameObject.Find("ProgressPercent");
+            string now = percent == null ? progress : percent.GetComponent<Text>().text + " " + GameObject.Find("ProgressText").GetComponent<Text>().text;
+            if (now != progress)
+                Console.WriteLine("loading " + (progress = now));
+            return GameObject.FindGameObjectWithTag("GameStateController") != null;
+        }, 60);
+        Engine.Run(1);
+        Texts();
+
+        string line;
+        while (!Engine.HasQuit && (line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+                continue;
+            Console.WriteLine("> " + line.Trim());
+            try
+            {
+                if (!Command(words[0], words.Skip(1).ToArray()))
+                    break;
+            }
+            catch (FormatException)
+            {
+                Console.WriteLine(Help);
+            }
+            catch (IndexOutOfRangeException)
+            {
+                Console.WriteLine(Help);
+            }
+        }
+        if (!Engine.HasQuit)
+            Application.Quit();
+        Console.WriteLine("quit");
         return 0;
+    }
+
+    static bool Command(string command, string[] a)
+    {
+        switch (command)
+        {
+            case "wait": Engine.Run(F(a[0])); break;
+            case "tap": Device.Tap(F(a[0]), F(a[1])); break;
+            case "drag": Device.Drag(F(a[0]), F(a[1]), F(a[2]), F(a[3]), a.Length > 4 ? F(a[4]) : 0.3f); break;
+            case "click":
+                if (!Device.Click(string.Join(" ", a)))
+                    Console.WriteLine("nothing to click: " + string.Join(" ", a));
+                break;
+            case "key":
+                if (a[0] != "escape")
+                    throw new FormatException();
+                Device.Key(KeyCode.Escape);
+                break;
+            case "pause": Device.Pause(); break;
+            case "resume": Device.Resume(); break;
+            case "offline": Connect("offline.invalid"); break;
+            case "online": Connect("localhost"); break;
+            case "closead":
+                if (AdScreen.Showing == null)
+                    Console.WriteLine("no ad on screen");
+                AdScreen.Close(true);
+                break;
+            case "dialog":
+                if (NativeDialog.Current == null)
+                    Console.WriteLine("no dialog on screen");
+                else
+                    NativeDialog.Answer(int.Parse(a[0]));
+                break;
+            case "texts": Texts(); break;
+            case "find": Find(string.Join(" ", a)); break;
+            case "quit": return false;
+            default: Console.WriteLine(Help); break;
+        }
+        return true;
+    }
+
+    // The connectivity check's host name: this machine, or a name that does not resolve.
+    static void Connect(string hostName)
+    {
+        typeof(InternetChecker).GetField("HostName").SetValue(null, hostName);
+    }
+
+    static float F(string s)
+    {
+        return float.Parse(s, CultureInfo.InvariantCulture);
+    }
+
+    static void Texts()
+    {
+        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+        {
+            if (text.enabled && !string.IsNullOrEmpty(text.text))
+                Console.WriteLine("  " + text.name + ": " + text.text);
+        }
+    }
+
+    static void Find(string what)
+    {
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+        {
+            if (t.name == what || t.gameObject.tag == what)
+                Console.WriteLine("  " + t.name + " (" + t.gameObject.tag + ") at " + t.position);
+        }
     }
 }

@@ -17,6 +17,7 @@ namespace UnityEngine
         public static void Destroy(Object obj) { }
         public static void DontDestroyOnLoad(Object target) { }
         public static T FindObjectOfType<T>() { throw null; }
+        public static T[] FindObjectsOfType<T>() { throw null; }
     }
     public class Component : Object
     {
@@ -119,6 +120,8 @@ namespace UnityEngine
     {
         public static Camera main { get { throw null; } set { } }
         public Vector3 ScreenToWorldPoint(Vector3 position) { throw null; }
+        public bool orthographic { get { throw null; } set { } }
+        public float orthographicSize { get { throw null; } set { } }
     }
     public sealed class Input
     {
@@ -149,6 +152,7 @@ namespace UnityEngine
     {
         public static int targetFrameRate { get { throw null; } set { } }
         public static ThreadPriority backgroundLoadingPriority { get { throw null; } set { } }
+        public static string persistentDataPath { get { throw null; } set { } }
         public static void Quit() { }
         public static void OpenURL(string url) { }
     }
@@ -189,6 +193,7 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Bounds bounds { get { throw null; } set { } }
+        public bool isTrigger { get { throw null; } set { } }
     }
     public sealed class CircleCollider2D : Collider2D
     {
@@ -196,6 +201,7 @@ namespace UnityEngine
     }
     public sealed class PolygonCollider2D : Collider2D
     {
+        public Vector2[] points { get { throw null; } set { } }
     }
     public class Collision2D
     {
