@@ -151,6 +151,7 @@ namespace UnityEngine
         public static ThreadPriority backgroundLoadingPriority { get { throw null; } set { } }
         public static void Quit() { }
         public static void OpenURL(string url) { }
+        public static string persistentDataPath { get { throw null; } set { } }
     }
     public enum ThreadPriority
     {
