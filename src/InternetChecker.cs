@@ -3,11 +3,13 @@ using System.Net;
 
 public class InternetChecker {
 
+	public static string HostName = "www.google.com";
+
 	public bool IsOnline(){
 		try
 		{
 			// Any DNS lookup failure, for any reason, counts as offline.
-			IPHostEntry hostEntry = Dns.GetHostEntry("www.google.com");
+			IPHostEntry hostEntry = Dns.GetHostEntry(HostName);
 			return true;
 		}
 		catch(System.Exception)

@@ -151,6 +151,7 @@ namespace UnityEngine
         public static ThreadPriority backgroundLoadingPriority { get { throw null; } set { } }
         public static void Quit() { }
         public static void OpenURL(string url) { }
+        public static string productName { get { throw null; } }
     }
     public enum ThreadPriority
     {
@@ -159,6 +160,7 @@ namespace UnityEngine
     public sealed class Debug
     {
         public static void LogError(object message) { }
+        public static void Log(object message) { }
     }
     public sealed class Resources
     {
@@ -171,6 +173,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { }
         public static string GetString(string key) { throw null; }
         public static void SetString(string key, string value) { }
+        public static void Save() { }
     }
     public sealed class SystemInfo
     {

@@ -1,0 +1,20 @@
+public enum EventerType
+{
+    Tutorial,
+    LevelStart,
+    LevelEnd,
+    NewHighScore,
+    OrbCollected,
+    OrbDestroyed,
+    DiamondCollected,
+    IceCollected,
+    AchievementReached,
+    PacManModeStart,
+    PacManModeEnd,
+    ColorChanged,
+    DanceStopped,
+    ChangeSpeed,
+    WorldMelt,
+    DisappearJelly,
+    AllEnemiesKilled,
+}

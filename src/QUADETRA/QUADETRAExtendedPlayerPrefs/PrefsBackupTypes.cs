@@ -1,0 +1,8 @@
+namespace QUADETRA.QUADETRAExtendedPlayerPrefs
+{
+    public enum PrefsBackupTypes
+    {
+        INT,
+        BOOL,
+    }
+}

@@ -1,0 +1,7 @@
+namespace QUADETRA.QUADETRAGifts
+{
+    public enum GiftsIdentifiers
+    {
+        Diamonds,
+    }
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+namespace QUADETRA.QUADETRALogger
+{
+    public class Logger
+    {
+        public enum Type
+        {
+            Cockpit,
+        }
+
+        public static void d(Type type, string message)
+        {
+            Debug.Log("[" + type + "] " + message);
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace QUADETRA.QUADETRAUtils
+{
+    public class Singleton<T> where T : new()
+    {
+        private static T instance;
+
+        public static T Instance
+        {
+            get
+            {
+                if (instance == null)
+                    instance = new T();
+                return instance;
+            }
+        }
+    }
+}
