@@ -149,6 +149,8 @@ namespace UnityEngine
     {
         public static int targetFrameRate { get { throw null; } set { } }
         public static ThreadPriority backgroundLoadingPriority { get { throw null; } set { } }
+        public static string persistentDataPath { get { throw null; } set { } }
+        public static string streamingAssetsPath { get { throw null; } set { } }
         public static void Quit() { }
         public static void OpenURL(string url) { }
     }
