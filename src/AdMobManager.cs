@@ -70,7 +70,7 @@ public class AdMobManager : PromotionProvider {
 	}
 
 	void AdClicked(object sender, EventArgs args) {
-		SecurePlayerPrefs.SetInt("OutFromAppForActions", 1, "Selmeto");
+		SecurePlayerPrefs.SetInt("OutFromAppForActions", 1, "YOUR_PREFS_KEY");
 	}
 
 	/// <summary>

@@ -282,7 +282,7 @@ public class GameManager : MonoBehaviour {
     private void CheckCoinDoubler()
     {
         iCoinDouble = 1;
-        int nDoubleCheck = SecurePlayerPrefs.GetInt("CoinDoubler", 0, "SECURE_PREFS_KEY_PLACEHOLDER");
+        int nDoubleCheck = SecurePlayerPrefs.GetInt("CoinDoubler", 0, "PREFS_PASSWORD_PLACEHOLDER");
         if (nDoubleCheck == 1)
             iCoinDouble = 2;
     }

@@ -457,6 +457,7 @@ public class MenuManager: MonoBehaviour			// Handles the in-game sequences
 			HomeButton.SetActive(true);
 			ActivateAllButtons();
 			RateUs.Activate();
+			AdsManager.Instance.ShowBanner();
 			// Saved prefs are written out once the game-over screen has fully arrived.
 			ExtendedPlayerPrefs.Flush();
 		});

@@ -245,7 +245,7 @@ public class OpenIABManager : MonoBehaviour {
 	/// info refresh only when the ActionButton began this purchase.
 	/// </summary>
 	private void coinDoubler() {
-		SecurePlayerPrefs.SetInt("CoinDoubler", 1, "Selmeto");
+		SecurePlayerPrefs.SetInt("CoinDoubler", 1, "PREFS_PASSWORD_PLACEHOLDER");
 		SSManager.Instance.UnlockSkin(2);
 		if (coinDoublerPurchasedEvent != null) coinDoublerPurchasedEvent();
 		GameObject goActionButton = GameObject.FindGameObjectWithTag("ActionButton");
@@ -262,7 +262,7 @@ public class OpenIABManager : MonoBehaviour {
 	/// </summary>
 	private void removeAds() {
 		MenuManager.instance.ChangeRemoveAdsButton();
-		SecurePlayerPrefs.SetInt("AdsFree", 1, "Selmeto");
+		SecurePlayerPrefs.SetInt("AdsFree", 1, "YOUR_PREFS_KEY");
 		SSManager.Instance.UnlockSkin(1);
 		if (adsRemovedEvent != null) adsRemovedEvent();
 		

@@ -117,7 +117,7 @@ public class PosterLoader : PromotionProvider
 
 	public void EnterPromoClick()
 	{
-		SecurePlayerPrefs.SetInt("OutFromAppForActions", 1, "SECURE_PREFS_PASSWORD");
+		SecurePlayerPrefs.SetInt("OutFromAppForActions", 1, "YOUR_PREFS_KEY");
 		Application.OpenURL (_productLink);
 	}
 

@@ -32,7 +32,7 @@ public class RestoreIAPButtonScript : BaseInternetButtonScript
 				{
 					// The doubler flag is kept in encrypted prefs, so it must be read back with
 					// the same password.
-					SecurePlayerPrefs.SetInt("CoinDoubler", 1, "SECURE_PREFS_PASSWORD");
+					SecurePlayerPrefs.SetInt("CoinDoubler", 1, "PREFS_PASSWORD_PLACEHOLDER");
                     SingletonGO<SSManager>.Instance.UnlockSkin(14);
                 }
 				else if (productId.Equals(IAPAndroidProductIdDict.ProductEnumToProductId[IAPProductEnum.PhillGates]))
@@ -58,6 +58,20 @@ public class RestoreIAPButtonScript : BaseInternetButtonScript
         // Goes through the debounce and online check, so an offline launch shows the
         // no-connectivity dialog.
         ButtonClicked();
+    }
+    void OnEnable()
+    {
+        PurchaseConsumableItemScript.OnConsumableItemPurchased += ConsumableItemPurchased;
+    }
+    void OnDisable()
+    {
+        PurchaseConsumableItemScript.OnConsumableItemPurchased -= ConsumableItemPurchased;
+    }
+    void ConsumableItemPurchased(bool success)
+    {
+        // A bought gem pack is still held by the store, so the restore credits and consumes it.
+        if (success)
+            ButtonClickAction();
     }
 
     /// <summary>

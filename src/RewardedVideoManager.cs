@@ -75,7 +75,7 @@ public class RewardedVideoManager : MonoBehaviour {
 	
 	void HandleonRewardedVideoLeavingApplicationEvent ()
 	{
-		SecurePlayerPrefs.SetInt("OutFromAppForActions", 1, "SECURE_PREFS_PASSWORD");
+		SecurePlayerPrefs.SetInt("OutFromAppForActions", 1, "YOUR_PREFS_KEY");
 	}
 	
 	void VideoStartEvent ()
@@ -96,7 +96,7 @@ public class RewardedVideoManager : MonoBehaviour {
         {
             videoStarted = false;
 
-            SecurePlayerPrefs.SetInt("OutFromAppForActions", 1, "SECURE_PREFS_PASSWORD");
+            SecurePlayerPrefs.SetInt("OutFromAppForActions", 1, "YOUR_PREFS_KEY");
             StartCoroutine(RecieveReward());
         }
 
