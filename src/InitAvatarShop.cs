@@ -15,6 +15,8 @@ public class InitAvatarShop : MonoBehaviour
         //Obtain the reference to the action button and the diamond score label.
         SSCustomActionButton actionButton = GameObject.FindGameObjectWithTag("ActionButton").GetComponent<SSCustomActionButton>();
         Text diamondScoreText = GameObject.FindGameObjectWithTag("DiamondScore").GetComponent<Text>();
+        SingletonGO<SSManager>.Instance.SS_ActionButton = actionButton;
+        diamondScoreText.text = QUADETRA.QUADETRAExtendedPlayerPrefs.ExtendedPlayerPrefs.GetInt("Diamond", 0).ToString();
 
         SSCharacterUnlock.instance.CheckIfCharactersReadyToUnlock();
 

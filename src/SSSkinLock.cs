@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class SSSkinLock : MonoBehaviour
+{
+    public void SetSkinLock(bool locked)
+    {
+        gameObject.SetActive(locked);
+    }
+}
