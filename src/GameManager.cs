@@ -258,6 +258,7 @@ public class GameManager : MonoBehaviour {
         {
             CollectablesColor = SSManager.Instance.skinsArr[SSManager.Instance.GetActiveSkinIndex()].skinInfo.title.color;
         }
+        ColorManager.CollectableColor = CollectablesColor;
 
         ColorManager.InitQueue();
         InitializeEnemiesQueue();
@@ -734,7 +735,7 @@ public class GameManager : MonoBehaviour {
             {
                 Prime31.FlurryAnalytics.logEvent("Boss Circle Appeared");
                 EventerBus.Instance.FireEventer(new AllEnemiesKilledEventer(RandomBossOffset + 2));
-                LastAdder = 1;
+                LastAdder = 2;
             }
             else
             {

@@ -174,6 +174,7 @@ public class PlayerController : MonoBehaviour {
 
 			GameManager.instance.DestroyCollectable(other.gameObject);
 
+			GameManager.Frozen = true;
 			// The world unfreezes after a fixed 5 seconds; a second ice pickup schedules another
 			// Unfreeze instead of extending the first.
 			Invoke("Unfreeze",5);
