@@ -49,6 +49,17 @@ public class InMobiAndroidManager
     public static event Action onDismissInterstitialScreenEvent;
     public static event Action onLeaveApplicationEvent;
 
+    static InMobiAndroidManager()
+    {
+        Engine.OnReset += () =>
+        {
+            onShowInterstitialScreenEvent = null;
+            onInterstitialFailedEvent = null;
+            onDismissInterstitialScreenEvent = null;
+            onLeaveApplicationEvent = null;
+        };
+    }
+
     internal static void Shown()
     {
         if (onShowInterstitialScreenEvent != null) onShowInterstitialScreenEvent();

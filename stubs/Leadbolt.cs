@@ -16,7 +16,14 @@ namespace AppTrackerUnitySDK
 
         static AppTrackerAndroid()
         {
-            Engine.OnReset += cached.Clear;
+            Engine.OnReset += () =>
+            {
+                cached.Clear();
+                onModuleCachedEvent = null;
+                onModuleClickedEvent = null;
+                onModuleClosedEvent = null;
+                onModuleFailedEvent = null;
+            };
         }
 
         public static void startSession(string apiKey)

@@ -52,6 +52,22 @@ public class MoPubManager
     public static event Action onInterstitialDismissedEvent;
     public static event Action onInterstitialClickedEvent;
 
+    static MoPubManager()
+    {
+        Engine.OnReset += () =>
+        {
+            onAdLoadedEvent = null;
+            onAdFailedEvent = null;
+            onAdClickedEvent = null;
+            onAdExpandedEvent = null;
+            onAdCollapsedEvent = null;
+            onInterstitialLoadedEvent = null;
+            onInterstitialFailedEvent = null;
+            onInterstitialDismissedEvent = null;
+            onInterstitialClickedEvent = null;
+        };
+    }
+
     internal static void BannerLoaded(float height)
     {
         if (onAdLoadedEvent != null) onAdLoadedEvent(height);

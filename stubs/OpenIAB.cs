@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Prime31;
+using UnityEngine;
 
 namespace OnePF
 {
@@ -58,6 +59,23 @@ namespace OnePF
         public static event Action<string> consumePurchaseFailedEvent;
         public static event Action<string> transactionRestoredEvent;
         public static event Action<string> restoreFailedEvent;
+
+        static OpenIABEventManager()
+        {
+            Engine.OnReset += () =>
+            {
+                billingSupportedEvent = null;
+                billingNotSupportedEvent = null;
+                queryInventorySucceededEvent = null;
+                queryInventoryFailedEvent = null;
+                purchaseSucceededEvent = null;
+                purchaseFailedEvent = null;
+                consumePurchaseSucceededEvent = null;
+                consumePurchaseFailedEvent = null;
+                transactionRestoredEvent = null;
+                restoreFailedEvent = null;
+            };
+        }
 
         internal static void BillingSupported()
         {

@@ -50,6 +50,19 @@ namespace Prime31
         public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
         public static event Action<string> consumePurchaseFailedEvent;
 
+        static GoogleIABManager()
+        {
+            Engine.OnReset += () =>
+            {
+                purchaseSucceededEvent = null;
+                purchaseFailedEvent = null;
+                queryInventorySucceededEvent = null;
+                queryInventoryFailedEvent = null;
+                consumePurchaseSucceededEvent = null;
+                consumePurchaseFailedEvent = null;
+            };
+        }
+
         internal static void PurchaseSucceeded(GooglePurchase purchase)
         {
             if (purchaseSucceededEvent != null) purchaseSucceededEvent(purchase);

@@ -76,6 +76,21 @@ public class SupersonicEvents
     public static event Action onVideoStartEvent;
     public static event Action onVideoEndEvent;
 
+    static SupersonicEvents()
+    {
+        Engine.OnReset += () =>
+        {
+            onRewardedVideoInitSuccessEvent = null;
+            onRewardedVideoInitFailEvent = null;
+            onRewardedVideoAdOpenedEvent = null;
+            onRewardedVideoAdRewardedEvent = null;
+            onRewardedVideoAdClosedEvent = null;
+            onVideoAvailabilityChangedEvent = null;
+            onVideoStartEvent = null;
+            onVideoEndEvent = null;
+        };
+    }
+
     internal static void InitSucceeded()
     {
         if (onRewardedVideoInitSuccessEvent != null) onRewardedVideoInitSuccessEvent();
