@@ -81,7 +81,7 @@ namespace DG.Tweening
                 started = true;
                 if (!Begin())
                 {
-                    Kill();
+                    Stop();
                     return false;
                 }
                 if (onStart != null)
@@ -90,7 +90,7 @@ namespace DG.Tweening
             return !killed;
         }
 
-        internal void Complete()
+        internal void End()
         {
             if (killed || !Start())
                 return;
@@ -104,10 +104,10 @@ namespace DG.Tweening
             finished = true;
             if (onComplete != null)
                 onComplete();
-            Kill();
+            Stop();
         }
 
-        internal virtual void Kill()
+        internal virtual void Stop()
         {
             killed = true;
         }
@@ -146,7 +146,7 @@ namespace DG.Tweening
         {
             if (target == null)
             {
-                Kill();
+                Stop();
                 return 0;
             }
             position += dt;
@@ -216,7 +216,7 @@ namespace DG.Tweening
                 // A step that stopped without finishing lost its target: the sequence stops with it.
                 if (!step.finished)
                 {
-                    Kill();
+                    Stop();
                     return 0;
                 }
                 current++;
@@ -229,12 +229,12 @@ namespace DG.Tweening
         protected override void JumpToEnd()
         {
             while (current < steps.Count && !killed)
-                steps[current++].Complete();
+                steps[current++].End();
         }
 
-        internal override void Kill()
+        internal override void Stop()
         {
-            base.Kill();
+            base.Stop();
             foreach (Tween step in steps)
                 step.killed = true;
         }
@@ -276,7 +276,7 @@ namespace DG.Tweening
                 {
                     // As the library's safe mode: the faulty tween is dropped and the others go on.
                     Debug.LogError(e);
-                    t.Kill();
+                    t.Stop();
                 }
             }
             running.RemoveAll(t => t.killed || t.nested);
@@ -285,7 +285,7 @@ namespace DG.Tweening
         static void Clear()
         {
             foreach (Tween t in running)
-                t.Kill();
+                t.Stop();
             running.Clear();
             defaultTimeScaleIndependent = false;
         }
@@ -365,7 +365,7 @@ namespace DG.Tweening
         public static void Complete(this Tween t)
         {
             if (t != null)
-                t.Complete();
+                t.End();
         }
 
         public static void Kill(this Tween t, bool complete = false)
@@ -373,8 +373,8 @@ namespace DG.Tweening
             if (t == null)
                 return;
             if (complete)
-                t.Complete();
-            t.Kill();
+                t.End();
+            t.Stop();
         }
 
         // Tweens play as soon as they are made.
