@@ -57,9 +57,8 @@ namespace UnityEngine
     public sealed class ParticleSystem : Component
     {
         public Color startColor { get; set; } = Color.white;
-        public bool isPlaying { get; private set; }
 
-        public void Play() { isPlaying = true; }
+        public void Play() { }
     }
 
     public sealed class CanvasGroup : Component
