@@ -36,6 +36,7 @@ namespace UnityEngine
     }
     public struct Quaternion
     {
+        public float x, y, z, w; // needed by engcore (Transform.localRotation)
         public static Quaternion identity { get { throw null; } set { } }
         public static Quaternion Euler(float x, float y, float z) { throw null; }
     }
@@ -179,6 +180,7 @@ namespace UnityEngine.Events
     public class UnityEvent
     {
         public void AddListener(UnityAction call) { }
+        public void Invoke() { } // needed by engcore (Device.Click)
     }
 }
 namespace UnityEngine.EventSystems
