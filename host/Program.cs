@@ -1,8 +1,10 @@
 // The start: a headless host that builds the scenes in code and drives frames from typed commands.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -112,21 +114,29 @@ public static class Program
         return float.Parse(s, CultureInfo.InvariantCulture);
     }
 
+    // The active objects of the scene (the engine stand-in has no Object.FindObjectsOfType yet).
+    static List<GameObject> Objects()
+    {
+        var all = (List<GameObject>)typeof(Engine).GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        return all.Where(go => go != null && go.activeInHierarchy).ToList();
+    }
+
     static void Texts()
     {
-        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+        foreach (GameObject go in Objects())
         {
-            if (text.enabled && !string.IsNullOrEmpty(text.text))
+            Text text = go.GetComponent<Text>();
+            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
                 Console.WriteLine("  " + text.name + ": " + text.text);
         }
     }
 
     static void Find(string what)
     {
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+        foreach (GameObject go in Objects())
         {
-            if (t.name == what || t.gameObject.tag == what)
-                Console.WriteLine("  " + t.name + " (" + t.gameObject.tag + ") at " + t.position);
+            if (go.name == what || go.tag == what)
+                Console.WriteLine("  " + go.name + " (" + go.tag + ") at " + go.transform.position);
         }
     }
 }

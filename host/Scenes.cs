@@ -518,7 +518,6 @@ public static class Scenes
         GameObject cameraObject = Obj("Main Camera", null, "MainCamera");
         cameraObject.transform.position = new Vector3(0, ScreenHeight / 2f, -10);
         Camera camera = cameraObject.AddComponent<Camera>();
-        camera.orthographic = true;
         camera.orthographicSize = ScreenHeight / 2f;
     }
 
