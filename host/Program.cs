@@ -19,7 +19,7 @@ public static class Program
         int data = Array.IndexOf(args, "--data");
         Application.persistentDataPath = Path.GetFullPath(data >= 0 && data + 1 < args.Length ? args[data + 1] : "data");
         Directory.CreateDirectory(Application.persistentDataPath);
-        Connect("localhost");
+        InternetChecker.HostName = "localhost";
         Console.WriteLine("data folder: " + Application.persistentDataPath);
 
         Scenes.RegisterAll();
@@ -82,8 +82,8 @@ public static class Program
                 break;
             case "pause": Device.Pause(); break;
             case "resume": Device.Resume(); break;
-            case "offline": Connect("offline.invalid"); break;
-            case "online": Connect("localhost"); break;
+            case "offline": InternetChecker.HostName = "offline.invalid"; break;
+            case "online": InternetChecker.HostName = "localhost"; break;
             case "closead":
                 if (AdScreen.Showing == null)
                     Console.WriteLine("no ad on screen");
@@ -103,12 +103,6 @@ public static class Program
         return true;
     }
 
-    // The connectivity check's host name: this machine, or a name that does not resolve.
-    static void Connect(string hostName)
-    {
-        typeof(InternetChecker).GetField("HostName").SetValue(null, hostName);
-    }
-
     static float F(string s)
     {
         return float.Parse(s, CultureInfo.InvariantCulture);
@@ -126,7 +120,9 @@ public static class Program
         foreach (GameObject go in Objects())
         {
             Text text = go.GetComponent<Text>();
-            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
+            Vector3 at = go.transform.position;
+            bool onScreen = Mathf.Abs(at.x) <= Scenes.ScreenWidth / 2 && at.y >= 0 && at.y <= Scenes.ScreenHeight;
+            if (text != null && text.enabled && onScreen && !string.IsNullOrEmpty(text.text))
                 Console.WriteLine("  " + text.name + ": " + text.text);
         }
     }

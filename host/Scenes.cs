@@ -133,11 +133,14 @@ public static class Scenes
         foreach (string tag in SoundTags)
             Sound(tag, sounds);
         GameObject soundManager = Sound("SoundManager", sounds, "new orb").gameObject;
-        soundManager.AddComponent<CharacterSounds>();
-        Obj("ReleaseManager", null).AddComponent(typeof(ReleaseManager));
+        soundManager.AddComponent<CharacterSounds>().CharacterClips = new[] { new AudioClip { name = "Rodrigo" }, new AudioClip { name = "Fartman" } };
+        Obj("ReleaseManager", null).AddComponent<ReleaseManager>();
         Obj("PiruetManager", null).AddComponent<PiruetManager>();
-        Obj("SpriteManager", null).AddComponent(typeof(SpriteManager));
-        Obj("ColorManager", null).AddComponent(typeof(ColorManager));
+        Obj("SpriteManager", null).AddComponent<SpriteManager>().OrbSprites = new[]
+        {
+            Art("MorganOrb"), Art("Orb"), Art("StephanOrb"), Art("ZombieOrb"), Art("PhillGatesOrb"), Art("FurBall"),
+        };
+        Obj("ColorManager", null).AddComponent<ColorManager>();
         Obj("ExitScript", null).AddComponent<ExitScript>();
 
         // World: the background, the hinge the swipes move with the plankton on it, and the dying plankton.
@@ -188,8 +191,11 @@ public static class Scenes
         GameObject opacityPacMan = Obj("OpacityPacMan", ui, null, typeof(Image));
         opacityPacMan.SetActive(false);
         GameObject timer = Btn("TimerButton", ui).gameObject;
-        Label("TimerText", timer.transform, "");
         ReviveTimer reviveTimer = timer.AddComponent<ReviveTimer>();
+        reviveTimer.CostText = Label("ReviveCost", timer.transform, "");
+        reviveTimer.SecondsText = Label("ReviveSeconds", timer.transform, "");
+        timer.SetActive(false);
+        Image unlockIndicator = Obj("UnlockIndicator", ui).AddComponent<Image>();
 
         // The skin store
         GameObject storeManager = Obj("SSManager", null);
@@ -214,6 +220,7 @@ public static class Scenes
         actionButton.tag = "ActionButton";
         actionButton.AddComponent<BreathingButton>();
         SSCustomActionButton action = actionButton.AddComponent<SSCustomActionButton>();
+        action.SS_ButtonSprites = new[] { Art("Play"), Art("Buy"), Art("Disabled") };
         Click(actionButton, action.Action);
         RestoreIAPButtonScript restore = MenuButton("RestorePurchasesButton", menu, true).AddComponent<RestoreIAPButtonScript>();
         Click(restore.gameObject, restore.ButtonClicked);
@@ -243,14 +250,10 @@ public static class Scenes
         Click(videoScript.gameObject, videoScript.ButtonClicked);
         videoScript.gameObject.SetActive(false);
 
-        // The home button's clip ends in LaunchMainMenu; the replay button's in the menu's "RestartGame" clip.
-        GameObject home = Obj("HomeButton", ui, null, typeof(Animator));
-        Animator homeAnimator = home.GetComponent<Animator>();
-        Btn(home, menuManager.BackToMainMenu, () => homeAnimator.SetTrigger("Home"));
-        homeAnimator.AddEvent("Home", 0.9f, menuObject, "LaunchMainMenu");
+
+        GameObject home = Obj("HomeButton", ui);
         home.SetActive(false);
         Btn("ReplayButton", gameOver.transform, menuManager.RestartGame);
-
         GameObject godModeButton = Btn("GodModeButton", ui).gameObject;
         GodMode godMode = godModeButton.AddComponent<GodMode>();
         godMode.ButtonsImages = new[] { Art("GodModeOn"), Art("GodModeOff") };
@@ -296,7 +299,7 @@ public static class Scenes
         store.SS_CurrencyPrefsName = "Diamond";
         storeManager.AddComponent<SkinsPrefsBackup>().skinsList = skins;
         storeManager.AddComponent<InitAvatarShop>();
-        storeManager.AddComponent(typeof(SSCharacterUnlock));
+        storeManager.AddComponent<SSCharacterUnlock>().imgBlinkingSkin = unlockIndicator;
 
         // The game
         GameObject gameManagerObject = Obj("GameManager", null, "GameManager");
@@ -328,6 +331,9 @@ public static class Scenes
         Animator menuAnimator = menuObject.AddComponent<Animator>();
         menuAnimator.AddEvent("ExitMainMenu", 0.5f, menuObject, "LaunchGame");
         menuAnimator.AddEvent("RestartGame", 0.5f, menuObject, "LaunchGame");
+        // The home button plays the menu's "Home" clip, which ends in LaunchMainMenu.
+        Btn(home, menuManager.BackToMainMenu, () => menuAnimator.SetTrigger("Home"));
+        menuAnimator.AddEvent("Home", 0.9f, menuObject, "LaunchMainMenu");
         electricAnimator.AddEvent("Disappear", 1f, menuObject, "LaunchGameOver");
         electricAnimator.AddEvent("DisappearElectric", 1f, menuObject, "LaunchGameOver");
         menuManager.DiamondButton = diamondButton;
@@ -406,7 +412,7 @@ public static class Scenes
     {
         GameObject jelly = Obj(name, prefabs, tag);
         Draw(jelly, "Jelly");
-        jelly.AddComponent<Rigidbody2D>();
+        jelly.AddComponent<Rigidbody2D>().mass = 100;
         jelly.AddComponent<CircleCollider2D>().radius = 70;
         jelly.AddComponent<Animator>();
         jelly.AddComponent<ChangeColorTo>();
@@ -420,9 +426,7 @@ public static class Scenes
         GameObject electricEyes = Obj("ElectricEyes", jelly.transform);
         Draw(electricEyes, "JellyElectricEyes").enabled = false;
         electricEyes.AddComponent<Animator>();
-        EnemyController enemy = jelly.AddComponent(controller) as EnemyController;
-        if (enemy != null)
-            enemy.Light = light;
+        ((EnemyController)jelly.AddComponent(controller)).Light = light;
         return jelly;
     }
 
@@ -430,7 +434,7 @@ public static class Scenes
     {
         GameObject pickup = Obj(name, prefabs, tag);
         Draw(pickup, name);
-        pickup.AddComponent<Rigidbody2D>();
+        pickup.AddComponent<Rigidbody2D>().mass = 100;
         CircleCollider2D collider = pickup.AddComponent<CircleCollider2D>();
         collider.radius = 30;
         collider.isTrigger = true;

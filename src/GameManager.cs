@@ -765,7 +765,7 @@ public class GameManager : MonoBehaviour {
 
     bool bSpawndCollectable;
 
-    bool GamePlaying = true;
+    bool GamePlaying = false;
 
     Vector3[] LastThreeLocations;
     int LastInsertedIndex = 0;
