@@ -86,13 +86,13 @@ namespace UnityEngine
                 bool engine = t.Assembly == Stubs;
                 foreach (var f in t.GetFields(Fields))
                     if (engine || IsSerialized(f))
-                        f.SetValue(to, Copy(f.GetValue(from), map, engine));
+                        f.SetValue(to, Copy(f.GetValue(from), map));
             }
         }
 
         static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsNotSerialized || f.IsInitOnly || f.IsLiteral)
+            if (f.IsInitOnly || f.IsLiteral || Attribute.IsDefined(f, typeof(NonSerializedAttribute)))
                 return false;
             if (!f.IsPublic && !Attribute.IsDefined(f, typeof(SerializeField)))
                 return false;
@@ -111,10 +111,10 @@ namespace UnityEngine
         }
 
         static bool IsUserSerializable(Type t) =>
-            t.IsSerializable && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly
+            t.IsDefined(typeof(SerializableAttribute), false) && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly
             && !(t.Namespace ?? "").StartsWith("System");
 
-        static object Copy(object value, Dictionary<object, object> map, bool engine)
+        static object Copy(object value, Dictionary<object, object> map)
         {
             if (value is null || value is string || value is Delegate)
                 return value;
@@ -130,7 +130,7 @@ namespace UnityEngine
                 var copy = Array.CreateInstance(type.GetElementType(), array.Length);
                 map[value] = copy;
                 for (int i = 0; i < array.Length; i++)
-                    copy.SetValue(Copy(array.GetValue(i), map, engine), i);
+                    copy.SetValue(Copy(array.GetValue(i), map), i);
                 return copy;
             }
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
@@ -138,16 +138,18 @@ namespace UnityEngine
                 var list = (IList)Activator.CreateInstance(type);
                 map[value] = list;
                 foreach (var item in (IList)value)
-                    list.Add(Copy(item, map, engine));
+                    list.Add(Copy(item, map));
                 return list;
             }
             if (type.Assembly == Stubs || IsUserSerializable(type))
             {
-                var copy = RuntimeHelpers.GetUninitializedObject(type);
+                bool own = type.Assembly == Stubs;
+                var copy = own || type.GetConstructor(Type.EmptyTypes) is null ? RuntimeHelpers.GetUninitializedObject(type) : Activator.CreateInstance(type);
                 map[value] = copy;
                 for (var t = type; t != null && t != typeof(object); t = t.BaseType)
                     foreach (var f in t.GetFields(Fields))
-                        f.SetValue(copy, Copy(f.GetValue(value), map, engine));
+                        if (own || IsSerialized(f))
+                            f.SetValue(copy, Copy(f.GetValue(value), map));
                 return copy;
             }
             return value;

@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Object
     {
         static int lastId;
-        readonly int id = ++lastId;
+        int id = ++lastId;
         internal bool destroyed;
 
         public virtual string name { get; set; }
@@ -30,7 +30,12 @@ namespace UnityEngine
 
         public override string ToString() => name;
 
-        internal Object CloneObject() => (Object)MemberwiseClone();
+        internal Object CloneObject()
+        {
+            var copy = (Object)MemberwiseClone();
+            copy.id = ++lastId;
+            return copy;
+        }
 
         public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, default);
 
