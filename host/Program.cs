@@ -115,16 +115,33 @@ public static class Program
         return all.Where(go => go != null && go.activeInHierarchy).ToList();
     }
 
+    // The texts on screen, then the buttons a click would press.
     static void Texts()
     {
+        List<string> buttons = new List<string>();
         foreach (GameObject go in Objects())
         {
-            Text text = go.GetComponent<Text>();
             Vector3 at = go.transform.position;
-            bool onScreen = Mathf.Abs(at.x) <= Scenes.ScreenWidth / 2 && at.y >= 0 && at.y <= Scenes.ScreenHeight;
-            if (text != null && text.enabled && onScreen && !string.IsNullOrEmpty(text.text))
-                Console.WriteLine("  " + text.name + ": " + text.text);
+            if (Mathf.Abs(at.x) > Scenes.ScreenWidth / 2 || at.y < 0 || at.y > Scenes.ScreenHeight)
+                continue;
+            Text text = go.GetComponent<Text>();
+            if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
+                Console.WriteLine("  " + go.name + ": " + text.text);
+            Button button = go.GetComponent<Button>();
+            if (button != null && button.enabled && button.interactable && Interactable(go.transform))
+                buttons.Add(go.name);
         }
+        Console.WriteLine("  buttons: " + string.Join(", ", buttons));
+        if (AdScreen.Showing != null)
+            Console.WriteLine("  ad on screen: " + AdScreen.Showing);
+        if (NativeDialog.Current != null)
+            Console.WriteLine("  dialog on screen: " + NativeDialog.Current);
+    }
+
+    static bool Interactable(Transform t)
+    {
+        CanvasGroup group = t.GetComponent<CanvasGroup>();
+        return (group == null || group.interactable) && (t.parent == null || Interactable(t.parent));
     }
 
     static void Find(string what)

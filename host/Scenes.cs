@@ -164,7 +164,10 @@ public static class Scenes
         Animator electricAnimator = electricJelly.AddComponent<Animator>();
 
         // UI
+        // The canvas: its origin at the screen's centre, scaled from the 1920 high layout the menus' tweens use.
         Transform ui = Obj("Canvas", null).transform;
+        ui.position = new Vector3(0, ScreenHeight / 2f);
+        ui.localScale = new Vector3(0.82f, 0.82f, 1);
         Text title = Label("PlanktonsTitle", ui, "Planktons");
         title.transform.localPosition = new Vector3(0, 870);
         GameObject menu = Obj("Menu", ui, "MainMenu", typeof(CanvasGroup));
@@ -183,8 +186,10 @@ public static class Scenes
         GameObject pleaseWait = Label("PleaseWait", ui, "Please wait...").gameObject;
         pleaseWait.SetActive(false);
         Text diamonds = Label("DiamondScore", ui, "0", "DiamondScore");
+        diamonds.transform.localPosition = new Vector3(500, 880);
         GameObject diamondIcon = Obj("DiamondIcon", diamonds.transform, "DiamondScoreImage", typeof(Image), typeof(Animator));
         Text planktonsCount = Label("PlanktonsCount", ui, "", "PlanktonsCount");
+        planktonsCount.transform.localPosition = new Vector3(-500, 880);
         Obj("PlanktonsIcon", planktonsCount.transform, null, typeof(Image));
         GameObject achievement = Obj("AchievementBanner", ui);
         achievement.AddComponent<Image>().enabled = false;
@@ -548,7 +553,11 @@ public static class Scenes
             roots.Add(go);
         }
         else
+        {
             go.transform.SetParent(parent);
+            go.transform.localPosition = Vector3.zero;
+            go.transform.localScale = new Vector3(1, 1, 1);
+        }
         if (tag != null)
             go.tag = tag;
         foreach (Type component in components)
