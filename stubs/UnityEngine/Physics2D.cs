@@ -135,12 +135,17 @@ namespace UnityEngine
             }
             var all = Colliders();
             var bodies = all.Select(c => c.attachedRigidbody).ToList();
+            var shapes = all.Select(c => c.WorldPoints()).ToList();
+            var boxes = shapes.Select(p => (p.Min(v => v.x), p.Max(v => v.x), p.Min(v => v.y), p.Max(v => v.y))).ToList();
             var now = new HashSet<(int, int)>();
             var entered = new List<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
-                    if (bodies[i] is null && bodies[j] is null || ReferenceEquals(bodies[i], bodies[j]) || !Overlap(all[i], all[j]))
+                    var (a, b) = (boxes[i], boxes[j]);
+                    if (bodies[i] is null && bodies[j] is null || ReferenceEquals(bodies[i], bodies[j])
+                        || a.Item1 > b.Item2 || b.Item1 > a.Item2 || a.Item3 > b.Item4 || b.Item3 > a.Item4
+                        || !Overlap(all[i], shapes[i], all[j], shapes[j]))
                         continue;
                     var key = (Math.Min(all[i].GetInstanceID(), all[j].GetInstanceID()), Math.Max(all[i].GetInstanceID(), all[j].GetInstanceID()));
                     now.Add(key);
@@ -171,7 +176,7 @@ namespace UnityEngine
                         Engine.Send(mb, message, arg);
         }
 
-        static bool Overlap(Collider2D a, Collider2D b)
+        static bool Overlap(Collider2D a, Vector2[] pa, Collider2D b, Vector2[] pb)
         {
             if (a is CircleCollider2D ca && b is CircleCollider2D cb)
             {
@@ -180,11 +185,9 @@ namespace UnityEngine
                 return dx * dx + dy * dy < r * r;
             }
             if (a is CircleCollider2D c1)
-                return CirclePolygon(c1, b.WorldPoints());
+                return CirclePolygon(c1, pb);
             if (b is CircleCollider2D c2)
-                return CirclePolygon(c2, a.WorldPoints());
-            var pa = a.WorldPoints();
-            var pb = b.WorldPoints();
+                return CirclePolygon(c2, pa);
             return pa.Any(p => Inside(p, pb)) || pb.Any(p => Inside(p, pa)) || Edges(pa).Any(e => Edges(pb).Any(f => Cross(e.Item1, e.Item2, f.Item1, f.Item2)));
         }
 
