@@ -85,7 +85,7 @@ namespace UnityEngine
                 if (d.at > Engine.time + 1e-5)
                     continue;
                 due.Remove(d);
-                if (d.animator.destroyed || !d.animator.on || !d.animator.go.activeInHierarchy || d.clip.target == null)
+                if (d.animator.destroyed || !d.animator.on || !d.animator.go.activeInHierarchy || d.clip.target == null || !d.clip.target.activeInHierarchy)
                     continue;
                 if (!Engine.SendMessage(d.clip.target, d.clip.message))
                     Debug.LogError("SendMessage " + d.clip.message + " has no receiver!");
