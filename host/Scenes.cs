@@ -221,10 +221,11 @@ public static class Scenes
         InviteButtonScript invite = MenuButton("ShareButton", menu, false).AddComponent<InviteButtonScript>();
         Click(invite.gameObject, invite.ButtonClicked);
         MenuButton("SoundButton", menu, true);
-        GameObject actionButton = Btn("ActionButton", menu.transform).gameObject;
+        // The store's action button (Play or Buy for the centred skin); the menu's play button does the same.
+        GameObject actionButton = Btn("ActionButton", holder.transform).gameObject;
         actionButton.tag = "ActionButton";
-        actionButton.AddComponent<BreathingButton>();
         SSCustomActionButton action = actionButton.AddComponent<SSCustomActionButton>();
+        Btn("PlayButton", menu.transform, action.Action).gameObject.AddComponent<BreathingButton>();
         action.SS_ButtonSprites = new[] { Art("Play"), Art("Buy"), Art("Disabled") };
         Click(actionButton, action.Action);
         RestoreIAPButtonScript restore = MenuButton("RestorePurchasesButton", menu, true).AddComponent<RestoreIAPButtonScript>();
