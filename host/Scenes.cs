@@ -143,7 +143,8 @@ public static class Scenes
         Obj("ColorManager", null).AddComponent<ColorManager>();
         Obj("ExitScript", null).AddComponent<ExitScript>();
 
-        // World: the background, the hinge the swipes move with the plankton on it, and the dying plankton.
+        // World: the background, the plankton and the dying plankton. The stand-in has no joints, so the swipes move
+        // the plankton itself and its hinge (the joint's anchor, which PlayerEventHandler resets) is a child of it.
         GameObject backParticles = Obj("BackParticles", null);
         backParticles.AddComponent<ParticleSystem>();
         backParticles.AddComponent<ChangeColorTo>();
@@ -155,10 +156,8 @@ public static class Scenes
         GameObject newRecord = Obj("NewRecord", null);
         Draw(newRecord, "NewRecord").enabled = false;
         Obj("NewRecordParticles", newRecord.transform).AddComponent<ParticleSystem>();
-        GameObject hinge = Obj("PlanktonHinge", null, "PlanktonHinge");
-        hinge.transform.position = new Vector3(0, 500);
-        Rigidbody2D hingeBody = hinge.AddComponent<Rigidbody2D>();
-        GameObject player = Player(hinge.transform);
+        GameObject player = Player();
+        Obj("PlanktonHinge", player.transform, "PlanktonHinge");
         GameObject electricJelly = Obj("ElectricJelly", null);
         Draw(electricJelly, "ElectricJelly").enabled = false;
         Animator electricAnimator = electricJelly.AddComponent<Animator>();
@@ -372,8 +371,7 @@ public static class Scenes
         playerController.DiamondPrefab = diamond;
         playerController.TimerButton = reviveTimer;
         SwipeManager swipes = player.GetComponent<SwipeManager>();
-        swipes.Hinge = hinge;
-        swipes.Magnet = hingeBody;
+        swipes.Hinge = player;
 
         PlayerEventHandler playerEvents = Obj("PlayerEventHandler", null, "PlayerEventHandler").AddComponent<PlayerEventHandler>();
         playerEvents.Player = player;
@@ -386,9 +384,10 @@ public static class Scenes
     }
 
     // The plankton: its two colliders (0 for pac-man mode, 1 normal) and the children the scripts index.
-    static GameObject Player(Transform hinge)
+    static GameObject Player()
     {
-        GameObject player = Obj("Player", hinge, "Player");
+        GameObject player = Obj("Player", null, "Player");
+        player.transform.position = new Vector3(0, 500);
         Draw(player, "Plankton");
         player.AddComponent<Rigidbody2D>();
         PolygonCollider2D pacMan = Polygon(player, 130), normal = Polygon(player, 100);
