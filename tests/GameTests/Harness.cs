@@ -1,0 +1,122 @@
+// Shared test harness: a fresh world per test, built by the host's scene builders, and the person's actions.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using QUADETRA.QUADETRAExtendedPlayerPrefs;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Harness
+{
+    // Screen pixels: x 0..1440 (world x + 720), y 0..1572 (world y).
+    public const float CenterX = Scenes.ScreenWidth / 2f;
+
+    // The game's static fields as a fresh process has them (types with an explicit static constructor are left alone).
+    static readonly (FieldInfo field, object value)[] Statics = typeof(GameManager).Assembly.GetTypes()
+        .Where(t => !t.ContainsGenericParameters && (t.TypeInitializer == null || t.Attributes.HasFlag(TypeAttributes.BeforeFieldInit)))
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
+    protected Harness()
+    {
+        // The last test's prefs go to its own folder, not into this one.
+        ExtendedPlayerPrefs.Flush();
+        Engine.Reset();
+        Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "planktons-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Application.persistentDataPath);
+        Online(true);
+        // GAME_LOG=<file>: the game's console output (logs, script exceptions) goes there.
+        if (Environment.GetEnvironmentVariable("GAME_LOG") is string log)
+            Console.SetOut(new StreamWriter(log, true) { AutoFlush = true });
+        Scenes.RegisterAll();
+        Restart();
+    }
+
+    // A new world on the same saved data (the app started again): Loading until the main menu is up.
+    protected static void Restart(Action beforeStart = null)
+    {
+        ExtendedPlayerPrefs.Flush();
+        Engine.Reset();
+        foreach (var (field, value) in Statics)
+            field.SetValue(null, value);
+        beforeStart?.Invoke();
+        SceneRegistry.LoadScene("Loading");
+        Assert.True(Engine.RunUntil(() => GameObject.FindGameObjectWithTag("GameStateController") != null, 30), "no main menu");
+        Engine.Run(1);
+    }
+
+    // Saved progress of an earlier session (written before the app starts).
+    protected static void Saved(string key, int value)
+    {
+        Restart(() => { ExtendedPlayerPrefs.SetInt(key, value); ExtendedPlayerPrefs.Flush(); });
+    }
+
+    protected static int Pref(string key) => ExtendedPlayerPrefs.GetInt(key, 0);
+
+    protected static void Online(bool online) => InternetChecker.HostName = online ? "localhost" : "offline.invalid";
+
+    protected static void Run(float seconds) => Engine.Run(seconds);
+
+    protected static bool Until(Func<bool> condition, float seconds = 10) => Engine.RunUntil(condition, seconds);
+
+    protected static GameObject Find(string name) => GameObject.Find(name);
+
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    protected static string Text(string name) => GameObject.Find(name)?.GetComponent<Text>().text;
+
+    protected static int Number(string name) => int.Parse(Text(name));
+
+    // Clicks an active button by name (failing the test when it cannot be clicked) and runs a frame.
+    protected static void Click(string name)
+    {
+        Assert.True(Device.Click(name), "cannot click " + name);
+        Engine.Frame();
+    }
+
+    // Taps the screen at a world point.
+    protected static void Tap(Vector3 world) => Device.Tap(world.x + CenterX, world.y);
+
+    protected static void Tap(string name) => Tap(GameObject.Find(name).transform.position);
+
+    // A swipe below the middle of the screen by (dx, dy) pixels.
+    protected static void Swipe(float dx, float dy, float seconds = 0.1f) => Device.Drag(CenterX, 100, CenterX + dx, 100 + dy, seconds);
+
+    // Swipes the plankton onto a world point (a swipe moves it twice the finger's way on this screen).
+    protected static void MoveTo(Vector3 target)
+    {
+        Vector3 way = (target - Player.transform.position) / 2;
+        Swipe(way.x, way.y);
+    }
+
+    // Waits for the next object with that tag, swipes onto it and waits until it is gone.
+    protected static void Eat(string tag)
+    {
+        Assert.True(Until(() => Tagged(tag).Length > 0), "no " + tag);
+        GameObject target = Tagged(tag)[0];
+        Vector3 at = target.transform.position;
+        MoveTo(at);
+        // Eaten objects go back to the pool and may come out again elsewhere.
+        Assert.True(Until(() => !target.activeInHierarchy || target.transform.position != at, 1), tag + " not eaten");
+    }
+
+    protected static GameObject Player => GameObject.FindGameObjectWithTag("Player");
+
+    // The active objects with a tag (what is on screen; the engine stand-in has no FindGameObjectsWithTag).
+    protected static GameObject[] Tagged(string tag) => ((System.Collections.Generic.List<GameObject>)typeof(Engine)
+        .GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+
+    // Play from the main menu: the menus slide away, then a tap below the tutorial starts the level.
+    protected static void Play()
+    {
+        Click("PlayButton");
+        Assert.True(Until(() => Shown("Tutorial")), "no tutorial");
+        Device.Tap(CenterX, 100);
+        Assert.False(Shown("Tutorial"));
+    }
+}
