@@ -203,6 +203,8 @@ public static class Scenes
 
         // The skin store
         GameObject storeManager = Obj("SSManager", null);
+        // Its Start sets up the store before the restore button's Start re-applies purchases to it.
+        storeManager.AddComponent<InitAvatarShop>();
         GameObject holder = Obj("ShopHolder", ui, "ShopHolder");
         GameObject slider = Obj("SkinSlider", holder.transform, "SliderPanel", typeof(CanvasGroup), typeof(ScrollRect));
         SSSlider ssSlider = slider.AddComponent<SSSlider>();
@@ -303,7 +305,6 @@ public static class Scenes
         store.SS_SkinDistance = 400;
         store.SS_CurrencyPrefsName = "Diamond";
         storeManager.AddComponent<SkinsPrefsBackup>().skinsList = skins;
-        storeManager.AddComponent<InitAvatarShop>();
         storeManager.AddComponent<SSCharacterUnlock>().imgBlinkingSkin = unlockIndicator;
 
         // The game
