@@ -258,6 +258,7 @@ public class GameManager : MonoBehaviour {
         {
             CollectablesColor = SSManager.Instance.skinsArr[SSManager.Instance.GetActiveSkinIndex()].skinInfo.title.color;
         }
+        ColorManager.CollectableColor = CollectablesColor;
 
         ColorManager.InitQueue();
         InitializeEnemiesQueue();
@@ -282,7 +283,7 @@ public class GameManager : MonoBehaviour {
     private void CheckCoinDoubler()
     {
         iCoinDouble = 1;
-        int nDoubleCheck = SecurePlayerPrefs.GetInt("CoinDoubler", 0, "SECURE_PREFS_KEY_PLACEHOLDER");
+        int nDoubleCheck = SecurePlayerPrefs.GetInt("CoinDoubler", 0, "PREFS_PASSWORD_PLACEHOLDER");
         if (nDoubleCheck == 1)
             iCoinDouble = 2;
     }
@@ -734,7 +735,7 @@ public class GameManager : MonoBehaviour {
             {
                 Prime31.FlurryAnalytics.logEvent("Boss Circle Appeared");
                 EventerBus.Instance.FireEventer(new AllEnemiesKilledEventer(RandomBossOffset + 2));
-                LastAdder = 1;
+                LastAdder = 2;
             }
             else
             {
@@ -764,7 +765,7 @@ public class GameManager : MonoBehaviour {
 
     bool bSpawndCollectable;
 
-    bool GamePlaying = true;
+    bool GamePlaying = false;
 
     Vector3[] LastThreeLocations;
     int LastInsertedIndex = 0;
