@@ -208,9 +208,9 @@ public class MenuManager: MonoBehaviour			// Handles the in-game sequences
 		// Buttons stay non-interactable until both moves finish, preventing a second enter or exit
 		// tap mid-animation.
 		sequence.Append(GemsMenu.transform.DOLocalMoveY(-50f, 0.2f)).OnComplete(()=>{
+			ExitGemsButton.SetActive(true);
 			if(DidEnterGemsFromTimer)
 			{
-				ExitGemsButton.SetActive(true);
 				GameManager.instance.GameScore.transform.parent.gameObject.SetActive(false);
 				GemShopControl.interactable = true;
 			}

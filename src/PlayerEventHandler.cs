@@ -141,6 +141,7 @@ public class PlayerEventHandler : EventerHandler
 				{
 					ElectricJelly.GetComponent<Animator>().SetTrigger("Disappear");
 				}
+				EventerBus.Instance.FireEventer(new DisappearJellyEventer());
 
 				 
 			break;
