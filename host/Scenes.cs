@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using QUADETRA.QUADETRAExtendedPlayerPrefs;
 using SkinType = SSSkin.SSSkinType;
@@ -204,7 +205,9 @@ public static class Scenes
         // The skin store
         GameObject storeManager = Obj("SSManager", null);
         GameObject holder = Obj("ShopHolder", ui, "ShopHolder");
-        GameObject slider = Obj("SkinSlider", holder.transform, "SliderPanel", typeof(CanvasGroup), typeof(ScrollRect));
+        GameObject slider = Obj("SkinSlider", holder.transform, "SliderPanel", true, typeof(CanvasGroup), typeof(ScrollRect));
+        // The scroll area: the screen's width and a band around the skins.
+        ((RectTransform)slider.transform).sizeDelta = new Vector2(1952, 500);
         SSSlider ssSlider = slider.AddComponent<SSSlider>();
         RectTransform skinsPanel = (RectTransform)Obj("SkinsPanel", slider.transform, null, true).transform;
         GameObject menuObject = Obj("GameStateController", null, "GameStateController");
@@ -266,7 +269,12 @@ public static class Scenes
 
         // The store's slider, arrows, texts, lock and particles
         ssSlider.SSSlider_PlaneType = SSSlider.SSSlider_PlaneTypes.Horizontal;
-        Click(slider, ssSlider.OnFingerDown, ssSlider.OnClick);
+        EventTrigger sliderEvents = slider.AddComponent<EventTrigger>();
+        On(sliderEvents, EventTriggerType.BeginDrag, ssSlider.StartDrag);
+        On(sliderEvents, EventTriggerType.EndDrag, ssSlider.EndDrag);
+        On(sliderEvents, EventTriggerType.PointerDown, ssSlider.OnFingerDown);
+        On(sliderEvents, EventTriggerType.Drag, ssSlider.OnMoved);
+        On(sliderEvents, EventTriggerType.PointerClick, ssSlider.OnClick);
         Btn("LeftArrow", holder.transform, ssSlider.DoLeftButton);
         Btn("RightArrow", holder.transform, ssSlider.DoRightButton);
         SSTitle ssTitle = Obj("SkinTitle", holder.transform).AddComponent<SSTitle>();
@@ -599,6 +607,13 @@ public static class Scenes
         Button button = go.GetComponent<Button>() ?? go.AddComponent<Button>();
         foreach (UnityAction call in onClick)
             button.onClick.AddListener(call);
+    }
+
+    static void On(EventTrigger trigger, EventTriggerType type, UnityAction call)
+    {
+        EventTrigger.Entry entry = new EventTrigger.Entry { eventID = type };
+        entry.callback.AddListener(data => call());
+        trigger.triggers.Add(entry);
     }
 
     static Sprite Art(string name)

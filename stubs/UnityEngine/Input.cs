@@ -73,7 +73,11 @@ namespace UnityEngine
     {
         public static List<string> OpenedUrls { get; } = new List<string>();
 
-        public static void Touch(TouchPhase phase, float x, float y) => Input.SetTouch(phase, x, y);
+        public static void Touch(TouchPhase phase, float x, float y)
+        {
+            Input.SetTouch(phase, x, y);
+            EventSystems.Pointer.Touch(phase, x, y);
+        }
 
         public static void Tap(float x, float y)
         {

@@ -142,7 +142,10 @@ namespace UnityEngine
             le = from.le;
             ls = from.ls;
             if (this is RectTransform r && from is RectTransform f)
+            {
                 r.pivot = f.pivot;
+                r.sizeDelta = f.sizeDelta;
+            }
         }
 
         internal void ReplaceWith(Transform t)
@@ -173,6 +176,7 @@ namespace UnityEngine
         }
 
         public Vector2 pivot { get => pivotValue; set => pivotValue = value; }
+        public Vector2 sizeDelta { get; set; }
 
         // Headless: there are no anchors, so the anchored position is the local x and y.
         public Vector2 anchoredPosition
