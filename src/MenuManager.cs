@@ -40,7 +40,7 @@ public class MenuManager: MonoBehaviour			// Handles the in-game sequences
 	public static MenuManager instance { get; private set; }
 	public GameObject GemsMenu;
 	Sequence tGemsMenuSequnce;
-	bool bEnableButtons = false;
+	bool bEnableButtons = true;
 	public GameObject ExitGemsButton;
 	public GameObject EnterGemsButton;
 

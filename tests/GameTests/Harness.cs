@@ -11,7 +11,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class Harness
+public abstract class Harness : IDisposable
 {
     // Screen pixels: x 0..1440 (world x + 720), y 0..1572 (world y).
     public const float CenterX = Scenes.ScreenWidth / 2f;
@@ -30,11 +30,18 @@ public abstract class Harness
         Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "planktons-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(Application.persistentDataPath);
         Online(true);
-        // GAME_LOG=<file>: the game's console output (logs, script exceptions) goes there.
-        if (Environment.GetEnvironmentVariable("GAME_LOG") is string log)
-            Console.SetOut(new StreamWriter(log, true) { AutoFlush = true });
+        Console.SetOut(Output = new StringWriter());
         Scenes.RegisterAll();
         Restart();
+    }
+
+    // What the game and the devices printed in this test (SDK calls, script exceptions); GAME_LOG=<file> keeps it.
+    protected static StringWriter Output;
+
+    public void Dispose()
+    {
+        if (Environment.GetEnvironmentVariable("GAME_LOG") is string log)
+            File.AppendAllText(log, Output.ToString());
     }
 
     // A new world on the same saved data (the app started again): Loading until the main menu is up.
@@ -50,10 +57,13 @@ public abstract class Harness
         Engine.Run(1);
     }
 
-    // Saved progress of an earlier session (written before the app starts).
+    // Saved progress of an earlier session (written before the app starts again; its start-up poster is closed).
     protected static void Saved(string key, int value)
     {
         Restart(() => { ExtendedPlayerPrefs.SetInt(key, value); ExtendedPlayerPrefs.Flush(); });
+        if (Shown("PosterCancle"))
+            Click("PosterCancle");
+        Run(0.5f);
     }
 
     protected static int Pref(string key) => ExtendedPlayerPrefs.GetInt(key, 0);
@@ -110,6 +120,28 @@ public abstract class Harness
     // The active objects with a tag (what is on screen; the engine stand-in has no FindGameObjectsWithTag).
     protected static GameObject[] Tagged(string tag) => ((System.Collections.Generic.List<GameObject>)typeof(Engine)
         .GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+
+    // Eats orbs with god mode on until the score reaches at least that much.
+    protected static void ScoreUpTo(int score)
+    {
+        Click("GodModeButton");
+        while (Number("GameScore") < score)
+            Eat("Orb");
+        Click("GodModeButton");
+    }
+
+    // Swipes onto the nearest jelly until it has hit the plankton (its electric death shows) or the game is over.
+    protected static void HitJelly()
+    {
+        Func<bool> hit = () => Player.transform.GetChild(1).GetComponent<SpriteRenderer>().enabled || !Shown("GameScore");
+        for (int i = 0; i < 20 && !hit(); i++)
+        {
+            Assert.True(Until(() => Tagged("Enemy").Length > 0), "no jelly");
+            MoveTo(Tagged("Enemy").OrderBy(j => Vector3.Distance(j.transform.position, Player.transform.position)).First().transform.position);
+            Until(hit, 0.2f);
+        }
+        Assert.True(hit(), "no jelly hit");
+    }
 
     // Play from the main menu: the menus slide away, then a tap below the tutorial starts the level.
     protected static void Play()

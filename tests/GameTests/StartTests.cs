@@ -44,15 +44,4 @@ public class StartTests : Harness
         Device.Drag(CenterX, 400, CenterX + 100, 400, 0.1f);
         Assert.Equal(start + new Vector3(200, 100), Player.transform.position);
     }
-
-    [Fact]
-    public void EatingOrbsRaisesScore()
-    {
-        Click("GodModeButton");
-        Play();
-        Eat("Orb");
-        Assert.Equal("1", Text("GameScore"));
-        Eat("Orb");
-        Assert.Equal("2", Text("GameScore"));
-    }
 }

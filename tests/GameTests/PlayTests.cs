@@ -1,0 +1,189 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class PlayTests : Harness
+{
+    static GameManager Game => GameManager.instance;
+
+    static int Diamonds => Number("DiamondScore");
+
+    // Drops a collectable where the game drops them (the game's own Spawn) and eats it.
+    static void Drop(int collectable, string tag)
+    {
+        Game.Spawn(Game.Collectables[collectable]);
+        Eat(tag);
+    }
+
+    [Fact]
+    public void EatingOrbsRaisesScoreSpawnsNextOrbAndPassesGates()
+    {
+        Play();
+        Click("GodModeButton");
+        Eat("Orb");
+        Assert.Equal("1", Text("GameScore"));
+        Assert.Single(Tagged("Orb"));
+        Assert.True(Until(() => Tagged("Enemy").Length == 1));
+        while (Number("GameScore") < 10)
+            Eat("Orb");
+        // Gate 2 lets two jellies out.
+        Assert.True(Until(() => Tagged("Enemy").Length == 2, 5));
+    }
+
+    [Fact]
+    public void NewBestScoreShowsItsBannerOnce()
+    {
+        Saved("HighScore", 2);
+        Play();
+        Click("GodModeButton");
+        var banner = Find("NewRecord").GetComponent<SpriteRenderer>();
+        Eat("Orb");
+        Eat("Orb");
+        Assert.False(banner.enabled);
+        Eat("Orb");
+        Run(0.1f);
+        Assert.True(banner.enabled);
+        Assert.True(Until(() => !banner.enabled, 4));
+        Eat("Orb");
+        Run(0.1f);
+        Assert.False(banner.enabled);
+    }
+
+    [Fact]
+    public void FirstScoreEverShowsNoBanner()
+    {
+        Play();
+        Click("GodModeButton");
+        Eat("Orb");
+        Run(0.1f);
+        Assert.False(Find("NewRecord").GetComponent<SpriteRenderer>().enabled);
+    }
+
+    [Fact]
+    public void DiamondFliesToCounterAndAddsOne()
+    {
+        Play();
+        Click("GodModeButton");
+        Drop(1, "Diamond");
+        Assert.Equal(0, Diamonds);
+        Run(0.3f);
+        Assert.Equal(1, Diamonds);
+    }
+
+    [Fact]
+    public void CherryLetsJelliesBeEatenUntilTheModeEnds()
+    {
+        Play();
+        Click("GodModeButton");
+        Eat("Orb");
+        Drop(2, "Switch");
+        Click("GodModeButton");
+        Assert.True(Until(() => Tagged("Enemy").Any(j => j.GetComponent<Collider2D>().enabled)));
+        int score = Number("GameScore");
+        Eat("Enemy");
+        Run(0.1f);
+        Assert.Equal(score + 1, Number("GameScore"));
+        Assert.True(Shown("GameScore"));
+        Run(4);
+        HitJelly();
+    }
+
+    [Fact]
+    public void IceSlowsJelliesUntilItMelts()
+    {
+        Play();
+        Click("GodModeButton");
+        Assert.True(Until(() => Tagged("Enemy").Any(j => j.GetComponent<Collider2D>().enabled), 5));
+        GameObject jelly = Tagged("Enemy")[0];
+        float Speed() { Vector3 a = jelly.transform.position; Run(0.25f); return Vector3.Distance(a, jelly.transform.position); }
+        float before = Speed();
+        Drop(3, "Ice");
+        float frozen = Speed();
+        Run(5);
+        float melted = Speed();
+        Assert.True(frozen < before * 0.8f, before + " " + frozen);
+        Assert.True(melted > frozen * 1.2f, frozen + " " + melted);
+    }
+
+    // The first hit: score 16 or more offers a revive for diamonds on a 4 s timer.
+    static void DieWithRevive()
+    {
+        Play();
+        ScoreUpTo(16);
+        HitJelly();
+        Assert.True(Until(() => Shown("TimerButton"), 2));
+    }
+
+    [Fact]
+    public void PayingTheReviveCostRevivesAndSwipesComeBack()
+    {
+        Saved("Diamond", 20);
+        DieWithRevive();
+        Vector3 at = Player.transform.position;
+        Swipe(100, 100);
+        Assert.Equal(at, Player.transform.position);
+        int cost = Number("ReviveCost");
+        Assert.InRange(cost, 3, 4);
+        Click("TimerButton");
+        Assert.False(Shown("TimerButton"));
+        Assert.Equal(20 - cost, Diamonds);
+        Run(2);
+        Assert.True(Shown("GameScore"));
+        Swipe(-50, 0);
+        Assert.NotEqual(at.x, Player.transform.position.x);
+    }
+
+    [Fact]
+    public void TooFewDiamondsOpensGemShopFromTimer()
+    {
+        DieWithRevive();
+        Click("TimerButton");
+        Run(1);
+        Assert.Equal(-50f, Find("GemsMenu").transform.localPosition.y);
+        Assert.True(Shown("ExitGemsButton"));
+        Click("ExitGemsButton");
+        Run(0.5f);
+        Assert.True(Shown("TimerButton"));
+        Assert.True(Until(() => Shown("ScoreGameOver"), 6));
+    }
+
+    [Fact]
+    public void TimerRunningOutEndsTheGame()
+    {
+        DieWithRevive();
+        Assert.True(Until(() => !Shown("TimerButton"), 5));
+        Assert.True(Until(() => Shown("ScoreGameOver"), 3));
+    }
+
+    [Fact]
+    public void HitWithLowScoreOrSecondHitEndsAtOnce()
+    {
+        Play();
+        HitJelly();
+        Run(1.2f);
+        Assert.False(Shown("TimerButton"));
+        Assert.True(Until(() => Shown("ScoreGameOver"), 3));
+    }
+
+    [Fact]
+    public void GameOverShowsScoresPostsAndHomeGoesToMenu()
+    {
+        Play();
+        Click("GodModeButton");
+        Eat("Orb");
+        Eat("Orb");
+        Click("GodModeButton");
+        HitJelly();
+        Assert.True(Until(() => Shown("HomeButton"), 5));
+        int score = Number("ScoreGameOver");
+        Assert.True(score >= 2);
+        Assert.Equal("Best: " + score, Text("BestScoreGameOver"));
+        Assert.Contains("ReportScore " + score + " PlanktonsLeaderboard", Output.ToString());
+        Assert.Equal(score, Pref("HighScore"));
+        Click("HomeButton");
+        Run(2);
+        Assert.False(Shown("ScoreGameOver"));
+        Assert.Equal(36f, Find("Menu").transform.localPosition.y);
+        Play();
+    }
+}
