@@ -204,6 +204,8 @@ public static class Scenes
 
         // The skin store
         GameObject storeManager = Obj("SSManager", null);
+        // Its Start sets up the store before the restore button's Start re-applies purchases to it.
+        storeManager.AddComponent<InitAvatarShop>();
         GameObject holder = Obj("ShopHolder", ui, "ShopHolder");
         GameObject slider = Obj("SkinSlider", holder.transform, "SliderPanel", true, typeof(CanvasGroup), typeof(ScrollRect));
         // The scroll area: the screen's width and a band around the skins.
@@ -311,7 +313,6 @@ public static class Scenes
         store.SS_SkinDistance = 400;
         store.SS_CurrencyPrefsName = "Diamond";
         storeManager.AddComponent<SkinsPrefsBackup>().skinsList = skins;
-        storeManager.AddComponent<InitAvatarShop>();
         storeManager.AddComponent<SSCharacterUnlock>().imgBlinkingSkin = unlockIndicator;
 
         // The game
