@@ -104,15 +104,20 @@ public abstract class Harness : IDisposable
         Swipe(way.x, way.y);
     }
 
-    // Waits for the next object with that tag, swipes onto it and waits until it is gone.
-    protected static void Eat(string tag)
+    // Waits for the next object with that tag and swipes onto it until it is taken (by default: gone, or back from
+    // the pool far away, as orbs come back at least 300 from the plankton).
+    protected static void Eat(string tag, Func<bool> taken = null)
     {
         Assert.True(Until(() => Tagged(tag).Length > 0), "no " + tag);
         GameObject target = Tagged(tag)[0];
         Vector3 at = target.transform.position;
-        MoveTo(at);
-        // Eaten objects go back to the pool and may come out again elsewhere.
-        Assert.True(Until(() => !target.activeInHierarchy || target.transform.position != at, 1), tag + " not eaten");
+        taken ??= () => !target.activeInHierarchy || Vector3.Distance(target.transform.position, at) > 290;
+        for (int i = 0; i < 5 && !taken(); i++)
+        {
+            MoveTo(target.transform.position);
+            Until(taken, 0.3f);
+        }
+        Assert.True(taken(), tag + " not eaten");
     }
 
     protected static GameObject Player => GameObject.FindGameObjectWithTag("Player");
