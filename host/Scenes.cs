@@ -350,6 +350,8 @@ public static class Scenes
         menuAnimator.AddEvent("Home", 0.9f, menuObject, "LaunchMainMenu");
         electricAnimator.AddEvent("Disappear", 1f, menuObject, "LaunchGameOver");
         electricAnimator.AddEvent("DisappearElectric", 1f, menuObject, "LaunchGameOver");
+        // The jelly left at the level end puts on maracas or a sombrero as it goes (its state's behaviour).
+        electricAnimator.AddBehaviour("Disappear", new JellyBestScore());
         menuManager.DiamondButton = diamondButton;
         menuManager.PlanktonsTitle = title.transform;
         menuManager.ScoreGameOver = gameOver;
