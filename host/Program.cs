@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -108,11 +107,10 @@ public static class Program
         return float.Parse(s, CultureInfo.InvariantCulture);
     }
 
-    // The active objects of the scene (the engine stand-in has no Object.FindObjectsOfType yet).
+    // The active objects of the scene.
     static List<GameObject> Objects()
     {
-        var all = (List<GameObject>)typeof(Engine).GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-        return all.Where(go => go != null && go.activeInHierarchy).ToList();
+        return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).ToList();
     }
 
     // The texts on screen, then the buttons a click would press.

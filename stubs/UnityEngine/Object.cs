@@ -60,6 +60,17 @@ namespace UnityEngine
                     return t;
             return default;
         }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var found = new List<T>();
+            foreach (var g in Engine.objects)
+                if (g.activeInHierarchy)
+                    foreach (var c in g.components)
+                        if (c is T t)
+                            found.Add(t);
+            return found.ToArray();
+        }
     }
 
     public class Component : Object
