@@ -239,7 +239,8 @@ public static class Scenes
         unlockAll.SetActive(false);
         Leaderboard(MenuButton("GameOverLeaderboardButton", menu, false));
         GameObject giftButton = MenuButton("GiftButton", menu, false);
-        Obj("GiftReady", giftButton.transform, null, typeof(Image));
+        // The ready icon shows once the gift is ready.
+        Obj("GiftReady", giftButton.transform, null, typeof(Image)).SetActive(false);
         Label("GiftTimer", giftButton.transform, "");
         Obj("GiftDiamonds", giftButton.transform, null, typeof(Image)).SetActive(false);
         GiftButtonScript gift = giftButton.AddComponent<GiftButtonScript>();

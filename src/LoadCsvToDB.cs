@@ -28,7 +28,8 @@ public class LoadCsvToDB : MonoBehaviour {
 		else
 		{
 			tableData._columnHeaders = row_writer.Current;
-			row_writer.MoveNext();
+			if (!row_writer.MoveNext())
+				return -1;
 		}
 		
 		

@@ -43,16 +43,6 @@ public class MonetisationTests : PersonHarness
         Assert.Equal("17/26", Text("PlanktonsCount"));
     }
 
-    // The store account owns these products before the app starts (bought on another device).
-    static void Owns(params string[] skus)
-    {
-        foreach (string sku in skus)
-        {
-            GoogleIABDevice.MarkPaid(sku);
-            GoogleIAB.purchaseProduct(sku);
-        }
-    }
-
     [Fact]
     public void RestoreReappliesOwnedProductsAndCreditsAGemPackOnce()
     {

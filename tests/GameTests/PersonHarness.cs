@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Prime31;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -34,6 +35,16 @@ public abstract class PersonHarness : Harness
             return Shown("HomeButton");
         }, 60), "no game over");
         Run(1);
+    }
+
+    // The store account owns these products before the app starts (bought on another device).
+    protected static void Owns(params string[] skus)
+    {
+        foreach (string sku in skus)
+        {
+            GoogleIABDevice.MarkPaid(sku);
+            GoogleIAB.purchaseProduct(sku);
+        }
     }
 
     // The app goes to the background and comes back.
