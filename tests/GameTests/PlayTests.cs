@@ -155,7 +155,7 @@ public class PlayTests : Harness
     }
 
     [Fact]
-    public void HitWithLowScoreOrSecondHitEndsAtOnce()
+    public void HitWithLowScoreEndsWithoutRevive()
     {
         Play();
         HitJelly();
