@@ -104,6 +104,48 @@ public class PlayTests : Harness
         Assert.True(melted > frozen * 1.2f, frozen + " " + melted);
     }
 
+    static bool Lit(GameObject jelly) => jelly.GetComponent<EnemyController>().Light.activeSelf;
+
+    [Fact]
+    public void JelliesLaunchAfterTheirLightInFiveColoursAndEatingAllFiveBringsADancingBoss()
+    {
+        Play();
+        // A new jelly shows only its light and stays put until the light goes out, then it launches.
+        GameObject jelly = Assert.Single(Tagged("Enemy"));
+        Vector3 at = jelly.transform.position;
+        Assert.True(Lit(jelly) && !jelly.GetComponent<SpriteRenderer>().enabled);
+        Assert.True(Until(() => !Lit(jelly) || jelly.transform.position != at, 3));
+        Assert.Equal(at, jelly.transform.position);
+        Run(0.2f);
+        Assert.NotEqual(at, jelly.transform.position);
+        // Gate 5 (score 80) lets five out (a cherry taken on the way delays them), in five distinct colours.
+        ScoreUpTo(80);
+        Click("GodModeButton");
+        Assert.True(Until(() => Tagged("Enemy").Length == 5 && !Tagged("Enemy").Any(Lit) && !Game.GetPacManMode(), 25));
+        Color[] colours = Tagged("Enemy").Select(j => j.GetComponent<SpriteRenderer>().color).ToArray();
+        Assert.Equal(5, colours.Distinct().Count());
+        Assert.All(colours, c => Assert.Contains((Color32)c, ColorManager.JellyColors));
+        // A cherry, then the nearest jelly each time (in pac-man mode a swipe moves the plankton 1.35 times the finger's way).
+        Drop(2, "Switch");
+        for (int i = 0; i < 30 && Tagged("Enemy").Length > 0; i++)
+        {
+            jelly = Tagged("Enemy").OrderBy(j => Vector3.Distance(j.transform.position, Player.transform.position)).First();
+            Vector3 way = (jelly.transform.position + (Vector3)jelly.GetComponent<Rigidbody2D>().velocity * 0.1f - Player.transform.position) / 1.35f;
+            Swipe(way.x, way.y);
+        }
+        Assert.Empty(Tagged("Enemy"));
+        // The next wave brings the boss in the colour of the dance logged for it, and it goes into that dance.
+        Assert.True(Until(() => Tagged("EnemyBoss").Length == 1, 20), "no boss");
+        GameObject boss = Tagged("EnemyBoss")[0];
+        bool snake = Output.ToString().Contains("Boss Snake Appeared");
+        Assert.True(snake || Output.ToString().Contains("Boss Stripes Appeared"));
+        Assert.Equal(ColorManager.JellyColors[snake ? 0 : 2], (Color32)boss.GetComponent<SpriteRenderer>().color);
+        Vector3 start = snake ? new Vector3(605, 1457) : new Vector3(-570, 936);
+        Assert.True(Until(() => Vector3.Distance(boss.transform.position, start) < 1, 8), "no dance");
+        Run(1);
+        Assert.True(Vector3.Distance(boss.transform.position, start) > 100);
+    }
+
     // The first hit: score 16 or more offers a revive for diamonds on a 4 s timer.
     static void DieWithRevive()
     {
