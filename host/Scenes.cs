@@ -416,6 +416,9 @@ public static class Scenes
         electric.AddComponent<Animator>();
         GameObject magnet = Obj("Magnet", player.transform);
         magnet.AddComponent<CircleCollider2D>().radius = 900;
+        // Its own body, as the stand-in has no layer matrix: on the plankton's body its contacts would reach
+        // PlayerController, which would eat every pickup within the radius (a cherry on a revive: pac-man mode).
+        magnet.AddComponent<Rigidbody2D>();
         magnet.SetActive(false);
         Obj("PacManMagnet", player.transform);
         Obj("JellyMagnetOuter", player.transform);

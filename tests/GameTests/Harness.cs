@@ -135,10 +135,12 @@ public abstract class Harness : IDisposable
         Click("GodModeButton");
     }
 
-    // Swipes onto the nearest jelly until it has hit the plankton (its electric death shows) or the game is over.
+    // Swipes onto the nearest jelly until it has hit the plankton (its electric death shows, or after a revive the
+    // dying plankton) or the game is over.
     protected static void HitJelly()
     {
-        Func<bool> hit = () => Player.transform.GetChild(1).GetComponent<SpriteRenderer>().enabled || !Shown("GameScore");
+        Func<bool> hit = () => Player.transform.GetChild(1).GetComponent<SpriteRenderer>().enabled
+            || Find("ElectricJelly").GetComponent<SpriteRenderer>().enabled || !Shown("GameScore");
         for (int i = 0; i < 20 && !hit(); i++)
         {
             Assert.True(Until(() => Tagged("Enemy").Length > 0), "no jelly");

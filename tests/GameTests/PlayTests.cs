@@ -38,9 +38,10 @@ public class PlayTests : Harness
         Click("GodModeButton");
         var banner = Find("NewRecord").GetComponent<SpriteRenderer>();
         Eat("Orb");
-        Eat("Orb");
         Assert.False(banner.enabled);
-        Eat("Orb");
+        // Until the best is passed (two orbs may be eaten in one go).
+        while (Number("GameScore") <= 2)
+            Eat("Orb");
         Run(0.1f);
         Assert.True(banner.enabled);
         Assert.True(Until(() => !banner.enabled, 4));
@@ -156,7 +157,7 @@ public class PlayTests : Harness
     }
 
     [Fact]
-    public void PayingTheReviveCostRevivesAndSwipesComeBack()
+    public void PayingTheReviveCostRevivesAndASecondHitEndsAtOnce()
     {
         Saved("Diamond", 20);
         DieWithRevive();
@@ -168,10 +169,18 @@ public class PlayTests : Harness
         Click("TimerButton");
         Assert.False(Shown("TimerButton"));
         Assert.Equal(diamonds - cost, Diamonds);
+        // God mode while the swipes come back: the stand-in's physics has no repel to push away a jelly that comes by.
+        Click("GodModeButton");
         Run(2);
         Assert.True(Shown("GameScore"));
-        Swipe(-50, 0);
+        Swipe(at.x > 0 ? -50 : 50, 0);
         Assert.NotEqual(at.x, Player.transform.position.x);
+        Click("GodModeButton");
+        // A second hit ends the game at once, with no second offer.
+        HitJelly();
+        Run(1.2f);
+        Assert.False(Shown("TimerButton"));
+        Assert.True(Until(() => Shown("ScoreGameOver"), 3));
     }
 
     [Fact]
