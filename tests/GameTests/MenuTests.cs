@@ -102,13 +102,15 @@ public class MenuTests : PersonHarness
         Click("GodModeButton");
         Assert.Equal("GodModeOn", Sprite("GodModeButton"));
         Play();
+        bool hit = false;
         for (int i = 0; i < 60; i++)
         {
             if (Tagged("Enemy").Length > 0)
                 MoveTo(Tagged("Enemy")[0].transform.position);
             Engine.Frame();
+            hit |= Find("Electric").GetComponent<SpriteRenderer>().enabled;
         }
-        Assert.False(Shown("ScoreGameOver"));
+        Assert.False(hit);
         Assert.True(Shown("GameScore"));
         Click("GodModeButton");
         Assert.Equal("GodModeOff", Sprite("GodModeButton"));

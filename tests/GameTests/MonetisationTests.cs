@@ -112,6 +112,17 @@ public class MonetisationTests : PersonHarness
     }
 
     [Fact]
+    public void FourthGameStartShowsAnInterstitial()
+    {
+        for (int i = 0; i < 3; i++)
+            PlayToGameOver();
+        Assert.Null(AdScreen.Showing);
+        Click("PlayButton");
+        Assert.True(Until(() => AdScreen.Showing != null, 3));
+        Assert.Equal("InMobi interstitial", AdScreen.Showing);
+    }
+
+    [Fact]
     public void CrossPromotionPosterShowsTheFirstGameNotInstalledAndItsOkOpensTheLink()
     {
         Restart(() => ProductExistsPlug.Install("com.example.jellyjump"));
