@@ -65,7 +65,8 @@ public class MenuTests : PersonHarness
             Engine.Frame();
         });
         Assert.Equal("Exit", NativeDialog.Current);
-        Assert.Single(printed.Split("Dialog: Exit"), s => s != printed.Split("Dialog: Exit")[0]);
+        // Once: a second escape while it is open does not stack another.
+        Assert.Equal(2, printed.Split("Dialog: Exit").Length);
         NativeDialog.Answer(0);
         Run(0.5f);
         Assert.False(Engine.HasQuit);

@@ -1,5 +1,6 @@
 // Jobs 15-20: Remove Ads, Unlock All, restore, interstitials, the banner, the rewarded video.
 using Prime31;
+using QUADETRA.QUADETRAExtendedPlayerPrefs;
 using UnityEngine;
 using Xunit;
 
@@ -162,5 +163,23 @@ public class MonetisationTests : PersonHarness
         AdScreen.Close(false);
         Run(1);
         Assert.Equal("5", Text("DiamondScore"));
+    }
+
+    [Fact]
+    public void OwningKingPlanktonMakesVideosGiveFifteenEvenWithPP8()
+    {
+        Restart(() =>
+        {
+            ExtendedPlayerPrefs.SetInt("PP8", 1);
+            ExtendedPlayerPrefs.SetInt("King Plankton", 1);
+        });
+        Click("PosterCancle");
+        for (int i = 0; i < 3; i++)
+            PlayToGameOver();
+        Assert.Equal("Video15", Sprite("RewardedVideoButton"));
+        Click("RewardedVideoButton");
+        AdScreen.Close();
+        Run(1);
+        Assert.Equal("15", Text("DiamondScore"));
     }
 }
