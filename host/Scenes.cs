@@ -258,7 +258,7 @@ public static class Scenes
         Button diamondButton = diamonds.gameObject.AddComponent<Button>();
         diamondButton.onClick.AddListener(() => menuManager.EnterGemsPurchaseMenu(false));
         RewardedVideoButtonScript videoScript = Btn("RewardedVideoButton", diamonds.transform).gameObject.AddComponent<RewardedVideoButtonScript>();
-        Click(videoScript.gameObject, videoScript.ButtonClicked);
+        Click(videoScript.gameObject, videoScript.ButtonClicked, menuManager.RewardedVideoShown);
         videoScript.gameObject.SetActive(false);
 
 
