@@ -50,6 +50,7 @@ namespace UnityEngine
             time = realtime = fixedPending = 0;
             FrameCount = 0;
             Time.timeScale = 1;
+            Random.InitState(0);
             Time.deltaTime = Time.unscaledDeltaTime = 0;
             HasQuit = false;
             Input.Clear();

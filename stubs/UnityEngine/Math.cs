@@ -225,7 +225,12 @@ namespace UnityEngine
 
     public sealed class Random
     {
-        static readonly System.Random rng = new System.Random();
+        static System.Random rng = new System.Random();
+
+        public static void InitState(int seed)
+        {
+            rng = new System.Random(seed);
+        }
 
         // Includes max.
         public static float Range(float min, float max)
