@@ -65,7 +65,8 @@ public class MenuTests : PersonHarness
             Engine.Frame();
         });
         Assert.Equal("Exit", NativeDialog.Current);
-        Assert.Single(printed.Split("Dialog: Exit"), s => s != printed.Split("Dialog: Exit")[0]);
+        // Once: a second escape while it is open does not stack another.
+        Assert.Equal(2, printed.Split("Dialog: Exit").Length);
         NativeDialog.Answer(0);
         Run(0.5f);
         Assert.False(Engine.HasQuit);
@@ -102,13 +103,15 @@ public class MenuTests : PersonHarness
         Click("GodModeButton");
         Assert.Equal("GodModeOn", Sprite("GodModeButton"));
         Play();
+        bool hit = false;
         for (int i = 0; i < 60; i++)
         {
             if (Tagged("Enemy").Length > 0)
                 MoveTo(Tagged("Enemy")[0].transform.position);
             Engine.Frame();
+            hit |= Find("Electric").GetComponent<SpriteRenderer>().enabled;
         }
-        Assert.False(Shown("ScoreGameOver"));
+        Assert.False(hit);
         Assert.True(Shown("GameScore"));
         Click("GodModeButton");
         Assert.Equal("GodModeOff", Sprite("GodModeButton"));
