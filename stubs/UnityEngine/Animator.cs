@@ -65,9 +65,6 @@ namespace UnityEngine
             animator.clips.Add(new Clip { key = triggerOrState, seconds = seconds, target = target, message = message });
         }
 
-        // Stand-in for the controller's transitions: setting `trigger` enters `state`.
-        public static void AddTransition(this Animator animator, string trigger, string state) => animator.transitions[trigger] = state;
-
         // Stand-in for a behaviour attached to a state of the controller.
         public static void AddBehaviour(this Animator animator, string state, StateMachineBehaviour behaviour)
         {

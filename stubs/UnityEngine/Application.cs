@@ -34,17 +34,13 @@ namespace UnityEngine
 
     public enum ThreadPriority
     {
-        Low = 0,
         BelowNormal = 1,
-        Normal = 2,
         High = 4,
     }
 
     public sealed class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
 
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
     }
@@ -137,19 +133,9 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) => Values[key] = value;
 
-        public static float GetFloat(string key, float defaultValue = 0) => Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-
-        public static void SetFloat(string key, float value) => Values[key] = value;
-
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
 
         public static void SetString(string key, string value) => Values[key] = value ?? "";
-
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-
-        public static void DeleteKey(string key) => Values.Remove(key);
-
-        public static void DeleteAll() => Values.Clear();
 
         public static void Save()
         {

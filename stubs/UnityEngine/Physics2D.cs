@@ -248,9 +248,6 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, int> layers = new Dictionary<string, int> { ["Default"] = 0, ["TransparentFX"] = 1, ["Ignore Raycast"] = 2, ["Water"] = 4, ["UI"] = 5 };
 
-        // Stand-in for the project's layer settings: the scene names its user layers.
-        public static void SetLayerName(int layer, string name) => layers[name] = layer;
-
         public static int NameToLayer(string layerName) => layers.TryGetValue(layerName, out var layer) ? layer : -1;
 
         public static int GetMask(params string[] layerNames)

@@ -110,7 +110,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get => parentT; set => SetParent(value); }
-        public int childCount => children.Count;
 
         public Transform GetChild(int index) => children[index];
 
