@@ -55,7 +55,6 @@ public static class Scenes
         "ShopLockedSound", "PlayClickSound", "RodrigoJellySound",
     };
 
-    static List<GameObject> roots = new List<GameObject>();
     static Transform prefabs;
 
     public static void RegisterAll()
@@ -113,7 +112,6 @@ public static class Scenes
         AudioSource music = Sound("MenuBGSound", null);
         loading.MenuBackGroundMusic = music.gameObject;
 
-        Activate();
         music.Play();
     }
 
@@ -225,13 +223,13 @@ public static class Scenes
         InviteButtonScript invite = MenuButton("ShareButton", menu, false).AddComponent<InviteButtonScript>();
         Click(invite.gameObject, invite.ButtonClicked);
         MenuButton("SoundButton", menu, true);
-        // The store's action button (Play or Buy for the centred skin); the menu's play button does the same.
-        GameObject actionButton = Btn("ActionButton", holder.transform).gameObject;
-        actionButton.tag = "ActionButton";
-        SSCustomActionButton action = actionButton.AddComponent<SSCustomActionButton>();
-        Btn("PlayButton", menu.transform, action.Action).gameObject.AddComponent<BreathingButton>();
+        // The play button is the store's action button (Play, Buy or Disabled for the centred skin).
+        GameObject playButton = Btn("PlayButton", menu.transform).gameObject;
+        playButton.tag = "ActionButton";
+        SSCustomActionButton action = playButton.AddComponent<SSCustomActionButton>();
+        playButton.AddComponent<BreathingButton>();
         action.SS_ButtonSprites = new[] { Art("Play"), Art("Buy"), Art("Disabled") };
-        Click(actionButton, action.Action);
+        Click(playButton, action.Action);
         RestoreIAPButtonScript restore = MenuButton("RestorePurchasesButton", menu, true).AddComponent<RestoreIAPButtonScript>();
         Click(restore.gameObject, restore.ButtonClicked);
         Leaderboard(MenuButton("LeaderboardButton", menu, true));
@@ -310,7 +308,6 @@ public static class Scenes
         store.SS_ForceLastSkin = true;
         store.SS_ParticleSystem = Obj("UnlockParticles", holder.transform).AddComponent<ParticleSystem>();
         store.skinsArr = skins;
-        store.SS_ActionButton = action;
         store.SS_SkinDistance = 400;
         store.SS_CurrencyPrefsName = "Diamond";
         storeManager.AddComponent<SkinsPrefsBackup>().skinsList = skins;
@@ -391,8 +388,6 @@ public static class Scenes
         playerEvents.JellyMagnet = player.transform.GetChild(2);
         playerEvents.PacManMagnet = player.transform.GetChild(3);
         playerEvents.JellyMagnetOuter = player.transform.GetChild(4).gameObject;
-
-        Activate();
     }
 
     // The plankton: its two colliders (0 for pac-man mode, 1 normal) and the children the scripts index.
@@ -488,7 +483,7 @@ public static class Scenes
             var row = SkinTable[i];
             GameObject skinObject = Obj(row.title, prefabs, null, true);
             skinObject.AddComponent<Image>().sprite = Art(row.title);
-            Obj(row.title + "_Lock", skinObject.transform).AddComponent<SSSkinLock>();
+            Obj(row.title + "_Lock", skinObject.transform, null, typeof(SSSkinLock)).SetActive(row.locked);
             SSSkin skin = skinObject.AddComponent<SSSkin>();
             string price = row.price > 0 ? row.price.ToString() : row.type == SkinType.IAPItem ? "$0.99" : "";
             skin.skinInfo = new SSSkin.SSSkinInfo
@@ -552,8 +547,7 @@ public static class Scenes
         return root.transform;
     }
 
-    // A new object under parent, or a new scene root kept inactive until the whole scene is built (Awake comes after
-    // the fields are set, as when the engine loads a scene).
+    // A new object under parent, or a new scene root (SceneRegistry.LoadScene wakes the scene once it is built).
     static GameObject Obj(string name, Transform parent, string tag = null, params Type[] components)
     {
         return Obj(name, parent, tag, false, components);
@@ -562,12 +556,7 @@ public static class Scenes
     static GameObject Obj(string name, Transform parent, string tag, bool rect, params Type[] components)
     {
         GameObject go = rect ? new GameObject(name, typeof(RectTransform)) : new GameObject(name);
-        if (parent == null)
-        {
-            go.SetActive(false);
-            roots.Add(go);
-        }
-        else
+        if (parent != null)
         {
             go.transform.SetParent(parent);
             go.transform.localPosition = Vector3.zero;
@@ -578,13 +567,6 @@ public static class Scenes
         foreach (Type component in components)
             go.AddComponent(component);
         return go;
-    }
-
-    static void Activate()
-    {
-        foreach (GameObject root in roots)
-            root.SetActive(true);
-        roots.Clear();
     }
 
     static Text Label(string name, Transform parent, string text, string tag = null)

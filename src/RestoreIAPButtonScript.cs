@@ -59,11 +59,11 @@ public class RestoreIAPButtonScript : BaseInternetButtonScript
         // no-connectivity dialog.
         ButtonClicked();
     }
-    void OnEnable()
+    void Awake()
     {
         PurchaseConsumableItemScript.OnConsumableItemPurchased += ConsumableItemPurchased;
     }
-    void OnDisable()
+    void OnDestroy()
     {
         PurchaseConsumableItemScript.OnConsumableItemPurchased -= ConsumableItemPurchased;
     }

@@ -89,11 +89,6 @@ public abstract class Harness : IDisposable
         Engine.Frame();
     }
 
-    // Taps the screen at a world point.
-    protected static void Tap(Vector3 world) => Device.Tap(world.x + CenterX, world.y);
-
-    protected static void Tap(string name) => Tap(GameObject.Find(name).transform.position);
-
     // A swipe below the middle of the screen by (dx, dy) pixels.
     protected static void Swipe(float dx, float dy, float seconds = 0.1f) => Device.Drag(CenterX, 100, CenterX + dx, 100 + dy, seconds);
 
@@ -122,9 +117,19 @@ public abstract class Harness : IDisposable
 
     protected static GameObject Player => GameObject.FindGameObjectWithTag("Player");
 
-    // The active objects with a tag (what is on screen; the engine stand-in has no FindGameObjectsWithTag).
-    protected static GameObject[] Tagged(string tag) => ((System.Collections.Generic.List<GameObject>)typeof(Engine)
-        .GetField("objects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
+    // The active objects with a tag, found as the host finds them.
+    protected static GameObject[] Tagged(string tag) => UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.tag == tag).ToArray();
+
+    // A banner just shown by the last orb hides by itself and does not show again at the next orb.
+    protected static void ShownOnce(Func<bool> banner)
+    {
+        Run(0.1f);
+        Assert.True(banner());
+        Assert.True(Until(() => !banner(), 4));
+        Eat("Orb");
+        Run(0.1f);
+        Assert.False(banner());
+    }
 
     // Eats orbs with god mode on until the score reaches at least that much.
     protected static void ScoreUpTo(int score)

@@ -42,12 +42,7 @@ public class PlayTests : Harness
         // Until the best is passed (two orbs may be eaten in one go).
         while (Number("GameScore") <= 2)
             Eat("Orb");
-        Run(0.1f);
-        Assert.True(banner.enabled);
-        Assert.True(Until(() => !banner.enabled, 4));
-        Eat("Orb");
-        Run(0.1f);
-        Assert.False(banner.enabled);
+        ShownOnce(() => banner.enabled);
     }
 
     [Fact]

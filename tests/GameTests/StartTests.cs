@@ -14,7 +14,7 @@ public class StartTests : Harness
         Assert.True(Until(() => { if (Shown("ProgressPercent")) seen.Add(Text("ProgressPercent")); return Shown("Menu"); }, 30));
         Assert.Equal("100%", seen[seen.Count - 1]);
         Assert.False(Shown("LoadingCanvas"));
-        Assert.True(Shown("ActionButton"));
+        Assert.True(Shown("PlayButton"));
         Run(0.1f);
         Assert.Equal("Plankton", Text("SkinTitleText"));
     }

@@ -1,9 +1,10 @@
+using System.Collections.Generic;
 using Prime31;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class StoreTests : Harness
+public class StoreTests : PersonHarness
 {
     static void Browse(string title, string arrow = "RightArrow")
     {
@@ -17,7 +18,7 @@ public class StoreTests : Harness
 
     static void Buy()
     {
-        Click("ActionButton");
+        Click("PlayButton");
         Run(1);
     }
 
@@ -29,7 +30,10 @@ public class StoreTests : Harness
         Saved("Diamond", 100);
         Browse("Borscht");
         Assert.Equal("25", Text("SkinPriceText"));
+        Assert.False(Shown("Plankton_Lock"));
+        Assert.True(Shown("Borscht_Lock"));
         Buy();
+        Assert.False(Shown("Borscht_Lock"));
         Assert.Equal(75, Diamonds);
         Assert.Equal(75, Pref("Diamond"));
         Assert.Equal("2/26", Text("PlanktonsCount"));
@@ -43,11 +47,12 @@ public class StoreTests : Harness
     {
         Saved("Diamond", 20);
         Browse("Borscht");
+        Assert.Equal("Buy", Sprite("PlayButton"));
         Buy();
         Assert.Equal(20, Diamonds);
         Assert.Equal("1/26", Text("PlanktonsCount"));
         Assert.Equal(0, Pref("Borscht"));
-        Click("ActionButton");
+        Click("PlayButton");
         Run(2);
         Assert.False(Shown("Tutorial"));
         Assert.Equal(36f, Find("Menu").transform.localPosition.y);
@@ -59,9 +64,18 @@ public class StoreTests : Harness
         Saved("Diamond", 25);
         Browse("Borscht");
         Buy();
-        Browse("Random", "LeftArrow");
-        Play();
-        Assert.Contains(Pref("ActiveSkinIndex"), new[] { 0, 16 });
+        var played = new HashSet<int>();
+        for (int i = 0; i < 4 && !played.Contains(16); i++)
+        {
+            Browse("Plankton", "LeftArrow");
+            Browse("Random");
+            PlayToGameOver();
+            played.Add(Pref("ActiveSkinIndex"));
+            Click("HomeButton");
+            Run(2);
+        }
+        Assert.Subset(new HashSet<int> { 0, 16 }, played);
+        Assert.Contains(16, played);
     }
 
     [Fact]
@@ -80,12 +94,7 @@ public class StoreTests : Harness
         Assert.Equal(499, Pref("OrbCount"));
         Assert.False(banner.enabled);
         Eat("Orb");
-        Run(0.1f);
-        Assert.True(banner.enabled);
-        Assert.True(Until(() => !banner.enabled, 4));
-        Eat("Orb");
-        Run(0.1f);
-        Assert.False(banner.enabled);
+        ShownOnce(() => banner.enabled);
         Click("GodModeButton");
         HitJelly();
         Assert.True(Until(() => Shown("HomeButton"), 5));
@@ -141,16 +150,21 @@ public class StoreTests : Harness
     [Fact]
     public void GemsMenuOpensClosesAndPaidPackAddsOnce()
     {
+        PlayToGameOver();
         Click("EnterGemsButton");
         Run(1);
         Assert.Equal(-50f, Find("GemsMenu").transform.localPosition.y);
         Assert.False(Find("Menu").GetComponent<CanvasGroup>().interactable);
-        Assert.False(Device.Click(PL_Prefs.ActiveShop == 1 ? "Shop1Gems100" : "Shop2Gems100") && Until(() => Diamonds > 0, 2));
-        GoogleIABDevice.MarkPaid("pl_gems100");
-        Click(PL_Prefs.ActiveShop == 1 ? "Shop1Gems100" : "Shop2Gems100");
+        string pack = PL_Prefs.ActiveShop == 1 ? "Shop1Gems100" : "Shop2Gems100";
+        int before = Diamonds;
+        Click(pack);
         Run(2);
-        Assert.Equal(100, Diamonds);
-        Assert.Equal(100, Pref("Diamond"));
+        Assert.Equal(before, Diamonds);
+        GoogleIABDevice.MarkPaid("pl_gems100");
+        Click(pack);
+        Run(2);
+        Assert.Equal(before + 100, Diamonds);
+        Assert.Equal(before + 100, Pref("Diamond"));
         Click("ExitGemsButton");
         Run(1);
         Assert.Equal(-1406f, Find("GemsMenu").transform.localPosition.y);
