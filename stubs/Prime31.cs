@@ -29,10 +29,7 @@ namespace Prime31
 
         public static void consumeProduct(string sku)
         {
-            if (GoogleIABDevice.Consume(sku))
-                GoogleIABManager.ConsumeSucceeded(new GooglePurchase { productId = sku });
-            else
-                GoogleIABManager.ConsumeFailed("Not owned: " + sku);
+            GoogleIABDevice.Consume(sku);
         }
     }
 
@@ -41,14 +38,12 @@ namespace Prime31
         public string productId;
     }
 
-    public static partial class GoogleIABManager
+    public static class GoogleIABManager
     {
         public static event Action<GooglePurchase> purchaseSucceededEvent;
         public static event Action<string> purchaseFailedEvent;
         public static event Action<List<GooglePurchase>> queryInventorySucceededEvent;
         public static event Action<string> queryInventoryFailedEvent;
-        public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
-        public static event Action<string> consumePurchaseFailedEvent;
 
         static GoogleIABManager()
         {
@@ -58,8 +53,6 @@ namespace Prime31
                 purchaseFailedEvent = null;
                 queryInventorySucceededEvent = null;
                 queryInventoryFailedEvent = null;
-                consumePurchaseSucceededEvent = null;
-                consumePurchaseFailedEvent = null;
             };
         }
 
@@ -77,20 +70,10 @@ namespace Prime31
         {
             if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(owned);
         }
-
-        internal static void ConsumeSucceeded(GooglePurchase purchase)
-        {
-            if (consumePurchaseSucceededEvent != null) consumePurchaseSucceededEvent(purchase);
-        }
-
-        internal static void ConsumeFailed(string error)
-        {
-            if (consumePurchaseFailedEvent != null) consumePurchaseFailedEvent(error);
-        }
     }
 
     // The store account on the device, shared by both billing plugins: nothing is paid unless a test marks it.
-    public static partial class GoogleIABDevice
+    public static class GoogleIABDevice
     {
         static readonly HashSet<string> paid = new HashSet<string>();
         internal static readonly HashSet<string> owned = new HashSet<string>();

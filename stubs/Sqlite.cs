@@ -71,9 +71,9 @@ public class SqliteDatabase
 
 public class DataTable
 {
-    public List<string> Columns { get; set; } = new List<string>();
+    public List<string> Columns { get; } = new List<string>();
 
-    public List<DataRow> Rows { get; set; } = new List<DataRow>();
+    public List<DataRow> Rows { get; } = new List<DataRow>();
 
     public DataRow this[int row]
     {

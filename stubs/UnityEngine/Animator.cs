@@ -6,26 +6,25 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         internal string state = "";
-        internal Dictionary<string, string> transitions = new Dictionary<string, string>();
         internal Dictionary<string, List<StateMachineBehaviour>> behaviours = new Dictionary<string, List<StateMachineBehaviour>>();
         internal List<AnimatorEvents.Clip> clips = new List<AnimatorEvents.Clip>();
 
-        public void SetTrigger(string name) => Enter(name, transitions.TryGetValue(name, out var to) ? to : name);
+        public void SetTrigger(string name) => Enter(name);
 
-        public void Play(string stateName) => Enter(stateName, stateName);
+        public void Play(string stateName) => Enter(stateName);
 
         public void Stop() => AnimatorEvents.due.RemoveAll(d => d.animator == (object)this);
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { name = state };
 
-        // No controller runs here: a trigger goes to the state the scene named for it (or one of its own name).
-        void Enter(string trigger, string newState)
+        // No controller runs here: a trigger goes to the state of its own name.
+        void Enter(string newState)
         {
             if (!on || !go.activeInHierarchy)
                 return;
             state = newState;
             foreach (var clip in clips)
-                if (clip.key == trigger || clip.key == newState)
+                if (clip.key == newState)
                     AnimatorEvents.due.Add((this, clip, Time.time + clip.seconds));
             if (behaviours.TryGetValue(newState, out var list))
                 foreach (var b in list.ToArray())

@@ -13,8 +13,8 @@ namespace UnityEngine
         public static int targetFrameRate { get; set; } = -1;
         public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
         public static string persistentDataPath { get; set; } = Path.Combine(Directory.GetCurrentDirectory(), "data");
-        public static string streamingAssetsPath { get; set; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static string productName { get; set; } = "Planktons";
+        public static string streamingAssetsPath { get; } = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        public static string productName { get; } = "Planktons";
 
         public static void Quit()
         {
@@ -102,8 +102,7 @@ namespace UnityEngine
                         if (parts.Length != 3)
                             continue;
                         string key = Unescape(parts[1]), text = Unescape(parts[2]);
-                        values[key] = parts[0] == "i" ? int.Parse(text, CultureInfo.InvariantCulture)
-                            : parts[0] == "f" ? float.Parse(text, CultureInfo.InvariantCulture) : (object)text;
+                        values[key] = parts[0] == "i" ? int.Parse(text, CultureInfo.InvariantCulture) : (object)text;
                     }
                 return values;
             }
@@ -140,7 +139,7 @@ namespace UnityEngine
         public static void Save()
         {
             Directory.CreateDirectory(Application.persistentDataPath);
-            var lines = Values.Select(kv => (kv.Value is int ? "i" : kv.Value is float ? "f" : "s") + "\t" + Escape(kv.Key) + "\t"
+            var lines = Values.Select(kv => (kv.Value is int ? "i" : "s") + "\t" + Escape(kv.Key) + "\t"
                 + Escape(Convert.ToString(kv.Value, CultureInfo.InvariantCulture)));
             System.IO.File.WriteAllLines(File, lines);
         }
@@ -148,6 +147,6 @@ namespace UnityEngine
 
     public sealed class SystemInfo
     {
-        public static string deviceUniqueIdentifier { get; set; } = "5f1c2d3e4a5b6c7d8e9f0a1b2c3d4e5f";
+        public static string deviceUniqueIdentifier { get; } = "5f1c2d3e4a5b6c7d8e9f0a1b2c3d4e5f";
     }
 }

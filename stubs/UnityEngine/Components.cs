@@ -12,11 +12,7 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
 
         // Each renderer gets its own instance on first use, as reading .material does in Unity.
-        public Material material
-        {
-            get { return ownMaterial ?? (ownMaterial = new Material { name = name + " (Instance)" }); }
-            set { ownMaterial = value; }
-        }
+        public Material material => ownMaterial ?? (ownMaterial = new Material { name = name + " (Instance)" });
     }
 
     public sealed class SpriteRenderer : Renderer

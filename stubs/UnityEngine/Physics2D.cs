@@ -105,12 +105,10 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject { get; internal set; }
-        public Collider2D collider { get; internal set; }
     }
 
     public struct RaycastHit2D
     {
-        public Collider2D collider { get; internal set; }
     }
 
     public class Physics2D
@@ -168,7 +166,7 @@ namespace UnityEngine
         {
             var rb = self.attachedRigidbody;
             var otherBody = other.attachedRigidbody;
-            object arg = trigger ? other : (object)new Collision2D { gameObject = otherBody is null ? other.go : otherBody.go, collider = other };
+            object arg = trigger ? other : (object)new Collision2D { gameObject = otherBody is null ? other.go : otherBody.go };
             string message = trigger ? "OnTriggerEnter2D" : "OnCollisionEnter2D";
             foreach (var g in new[] { self.go, rb is null ? self.go : rb.go }.Distinct())
                 foreach (var c in g.components.ToArray())
@@ -238,7 +236,7 @@ namespace UnityEngine
                     ? Distance(Collider2D.P(circle.transform.position.x, circle.transform.position.y), start, end) <= circle.WorldRadius
                     : Inside(start, c.WorldPoints()) || Edges(c.WorldPoints()).Any(e => Cross(start, end, e.Item1, e.Item2));
                 if (hit)
-                    hits.Add(new RaycastHit2D { collider = c });
+                    hits.Add(new RaycastHit2D());
             }
             return hits.ToArray();
         }

@@ -58,7 +58,7 @@ namespace UnityEngine.EventSystems
 
     public class EventTrigger : MonoBehaviour
     {
-        public List<Entry> triggers { get; set; } = new List<Entry>();
+        public List<Entry> triggers { get; } = new List<Entry>();
 
         public class TriggerEvent : UnityEvent<BaseEventData>
         {
@@ -168,7 +168,7 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
-        public Button.ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+        public Button.ButtonClickedEvent onClick { get; } = new ButtonClickedEvent();
 
         public class ButtonClickedEvent : UnityEvent
         {

@@ -6,8 +6,8 @@ using UnityEngine;
 namespace QUADETRA.QUADETRACockpit
 {
     /// <summary>
-    /// Client of the remote-config server. Instance starts the initialisation on the frame loop:
-    /// OnProgress up to 100, then OnInitialized. Flags go to SecurePlayerPrefs with AdsManager's key.
+    /// Instance reports its initialisation on the frame loop, OnProgress up to 100, then raises
+    /// OnInitialized; it contacts no server. Its flags are kept in SecurePlayerPrefs with AdsManager's key.
     /// </summary>
     public class Cockpit
     {
