@@ -48,7 +48,7 @@ public class AvatarShop : MonoBehaviour {
 		
         
 		// Keys are exact float x positions: 0, 400, 800 and so on. Later lookups only succeed when
-		// a computed position lands exactly on one of these values.
+		// a computed position lands exactly on one of these values, so the swipe rounds to them.
 		foreach(Transform plankton in Avatars.transform){
 			if(plankton.GetInstanceID() != transform.GetInstanceID()){
                 CheckImagePlankton(plankton, Planktoncounter);
@@ -107,7 +107,7 @@ public class AvatarShop : MonoBehaviour {
 					} else {
 						destX = Avatars.transform.position.x + remainder;
 					}
-					PlanktonName.text = ((Transform)htPlayers[destX * -1]).gameObject.name;
+					PlanktonName.text = ((Transform)htPlayers[Mathf.RoundToInt(destX * -1 / AvatarSpace) * AvatarSpace]).gameObject.name;
 					LastTouchPosition = TouchPosition;
 				
 					}	

@@ -100,8 +100,10 @@ public class EnemyEventHandler : EventerHandler {
                     to_move_to = new Vector3(to_move_to.x, -50f);
                 }
 
-                // The collider goes off so the leaving enemy can no longer be hit.
+                // The collider goes off so the leaving enemy can no longer be hit. It leaves in the
+                // 0.3 s that DisappearJelly fades it, so no move outlives its recycling.
                 Enemy.GetComponent<Collider2D>().enabled = false;
+                Enemy.transform.DOMove(to_move_to, 0.3f);
                 break;
             case EventerType.DisappearJelly:
                 Enemy.transform.GetComponent<Animator>().Stop();

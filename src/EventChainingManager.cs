@@ -54,15 +54,17 @@ public class EventChainingManager
 	{
 		if (lActionsList.Count > 0) {
 			bIsActionCurrentlyPlaying = true;
-			aCurrentActionPlayed = lActionsList [0];
+			Action<OnActionCompleted> action = aCurrentActionPlayed = lActionsList [0];
 			lActionsList.RemoveAt (0);
-			aCurrentActionPlayed (new OnActionCompleted (ActionCompletedHandler));
+			// Only the running action's own callback moves the queue on; a callback from an action
+			// that was running before a Reset is ignored.
+			aCurrentActionPlayed (() => { if ((object)aCurrentActionPlayed == action) ActionCompletedHandler (); });
 		}
 	}
 
 	public void Reset ()
 	{
-		// An action still running may call back later and start the next queued one.
+		// An action still running may call back later; that callback no longer starts anything.
 		lActionsList.Clear ();
 		bIsActionCurrentlyPlaying = false;
 		aCurrentActionPlayed = null;

@@ -366,8 +366,8 @@ public class PiruetManager : MonoBehaviour {
 
     /// <summary>
     /// Greedy matching: each point in turn takes the nearest enemy still unassigned, so earlier
-    /// points get first pick. With fewer enemies than points, the last enemy left is matched again
-    /// and Add throws on the duplicate key. An empty Dancers list throws at Dancers[0].
+    /// points get first pick. With fewer enemies than points, the points after the last enemy stay
+    /// unmatched. An empty Dancers list throws at Dancers[0].
     /// </summary>
     private static Dictionary<GameObject,int> MatchClosestEnemyToPoint(List<GameObject> Dancers, Vector3[] Points)
     {
@@ -391,10 +391,14 @@ public class PiruetManager : MonoBehaviour {
             Matches.Add(ReturnTarget,i);
             Temp.Remove(ReturnTarget);
 
-            // Once Temp is empty, ReturnTarget keeps the enemy that was just removed.
+            // Once Temp is empty every enemy has its point, and the points left stay unmatched.
             if (Temp.Count > 0)
             {
                 ReturnTarget = Temp[0];
+            }
+            else
+            {
+                break;
             }
             i++;
         }

@@ -91,14 +91,20 @@ public class PlayerController : MonoBehaviour {
 	private int DiamondsSpawnedAfterBossKilled;
 
 	/// <summary>
-	/// Subscribed to static events and never removed here, so a destroyed instance stays referenced
-	/// by ReviveTimer.
+	/// Subscribed to static events, removed again in OnDestroy.
 	/// </summary>
 	void Awake()
 	{
 		ReviveTimer.TimerClicked += HandleTimerClicked;
 		ReviveTimer.TimerFinished += GameOver;
 		ReviveTimer.TimerFinished += StopJellyRepel;
+	}
+
+	void OnDestroy()
+	{
+		ReviveTimer.TimerClicked -= HandleTimerClicked;
+		ReviveTimer.TimerFinished -= GameOver;
+		ReviveTimer.TimerFinished -= StopJellyRepel;
 	}
 
 	void Start () {
@@ -218,14 +224,21 @@ public class PlayerController : MonoBehaviour {
 
 			GameObject.FindGameObjectWithTag ("PacManOrbSound").GetComponent<AudioSource> ().Play ();
 
+			// A switch taken while the mode is on restarts its full length instead of starting it
+			// again, so start and end stay paired.
+			if (PacmanModeEnabled)
+				CancelInvoke ("StopPacManMode");
+			else
+				EventerBus.Instance.FireEventer (new PacManModeStartEventer ());
+
 			PacmanModeEnabled = true;
 
-			EventerBus.Instance.FireEventer (new PacManModeStartEventer ());
-
-			// Each switch pickup schedules its own StopPacManMode, so an earlier pickup can end
-			// the mode before a later one's full length.
 			Invoke ("StopPacManMode",PacManModeLength);
 
+			if (IsInvoking ("DestroySwitchParticles")) {
+				CancelInvoke ("DestroySwitchParticles");
+				DestroySwitchParticles ();
+			}
 			Particles = ObjectPool.Spawn (TransformParticles);
 			Particles.transform.SetParent(this.transform);
 			// Local offset, so the particles follow the player while parented.
@@ -233,8 +246,8 @@ public class PlayerController : MonoBehaviour {
 			Particles.GetComponent<ParticleSystem> ().startColor = ColorManager.GetColor(); 
 			Particles.GetComponent<ParticleSystem> ().Play ();
 
-			// Only one Particles reference is kept; a second switch within 2s overwrites it, and
-			// both scheduled recycles then target the newer object.
+			// Only one Particles reference is kept, so a second switch within 2s recycled the
+			// earlier particles above before taking their place.
 			Invoke ("DestroySwitchParticles", 2f);
 
 			GameManager.instance.DestroyCollectable(other.gameObject);

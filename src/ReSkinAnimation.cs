@@ -16,12 +16,14 @@ public class ReSkinAnimation : MonoBehaviour {
     void LateUpdate ()
     {
         // Runs after animation each frame, replacing every child sprite with the sheet sprite of
-        // the same name. Sprites with no match are kept.
+        // the same name. Sprites with no match, and renderers with no sprite, are kept.
         if (subSprites != null)
         {
             SpriteRenderer[] allRenderers = GetComponentsInChildren<SpriteRenderer>();
             foreach (SpriteRenderer r in allRenderers)
             {
+                if (r.sprite == null)
+                    continue;
                 string spriteName = r.sprite.name;
                 Sprite newSprite = System.Array.Find(subSprites, item => item.name == spriteName);
                 if (newSprite)

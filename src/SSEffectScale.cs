@@ -46,8 +46,8 @@ public class SSEffectScale: MonoBehaviour
         // the original X scale.
         var _TargetScale = Mathf.Clamp(Mathf.Abs(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SliderInfo.SS_SliderHolder.SSSlider_MinDistance) / (QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SkinDistance / SSEffect_RegionFactor), SSEffect_MinimumScale, SSEffect_OriginalScale.x);
         // Dividing by the clamped ratio makes the scale 1 when the ratio is at its minimum and
-        // smaller as it grows; a zero minimum scale gives 0.
-        var _TargetScale_Fraction = Mathf.Abs(SSEffect_MinimumScale / _TargetScale);
+        // smaller as it grows; a zero minimum scale gives 0 away from a snap point.
+        var _TargetScale_Fraction = _TargetScale == SSEffect_MinimumScale ? 1 : Mathf.Abs(SSEffect_MinimumScale / _TargetScale);
 
         transform.localScale = new Vector3(_TargetScale_Fraction, _TargetScale_Fraction, _TargetScale_Fraction);
     }

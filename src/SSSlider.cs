@@ -295,8 +295,8 @@ public class SSSlider : MonoBehaviour
 			return;
 		}
 
-		//the next skin is ComingSoon
-		if (SingletonGO<SSManager>.Instance.skinsArr [SSSlider_MinSkinIndex + 1].skinInfo.skinType == SSSkin.SSSkinType.ComingSoon) {
+		//the next skin is ComingSoon (at the last skin, the last skin itself)
+		if (SingletonGO<SSManager>.Instance.skinsArr [Mathf.Min (SSSlider_MinSkinIndex + 1, SingletonGO<SSManager>.Instance.skinsArr.Count - 1)].skinInfo.skinType == SSSkin.SSSkinType.ComingSoon) {
 			return;
 		}
 
@@ -392,9 +392,9 @@ public class SSSlider : MonoBehaviour
 			// so ScrollRect inertia does not fight the lerp.
 			if (Mathf.Abs (scrollRect.velocity.x) < 1250f) {
 				scrollRect.velocity = new Vector2 (0f, 0f);
-				// Arrival means the target is within 10 units of world x 0, the same centre
-				// SetClosetSkin measures from.
-				if (Mathf.Abs (targetRectTransform.position.x) < 10f) {
+				// Arrival means the target is within 10 units of the centre on the plane's axis (world
+				// y in vertical mode), as SetClosetSkin measures it.
+				if (Mathf.Abs (SSSlider_PlaneType == SSSlider_PlaneTypes.Vertical ? targetRectTransform.position.y : targetRectTransform.position.x) < 10f) {
 					inDrag = false;
 					doingLeftButton = false;
 					doingRightButton = false;

@@ -186,6 +186,8 @@ namespace UnityEngine
         public static float Cos(float f) { return (float)Math.Cos(f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
+        public static int Min(int a, int b) { return Math.Min(a, b); }
+
         public static float Min(params float[] values)
         {
             if (values.Length == 0)

@@ -12,6 +12,8 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
 
+        public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == (object)this && i.method == methodName);
+
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine, null);
 
         public Coroutine StartCoroutine(string methodName) => Engine.StartCoroutine(this, Engine.Send(this, methodName) as IEnumerator, methodName);

@@ -201,11 +201,15 @@ public class PlayTests : Harness
     }
 
     [Fact]
-    public void HitWithLowScoreEndsWithoutRevive()
+    public void HitWithLowScoreEndsWithoutReviveAndTheJellyLeaves()
     {
         Play();
         HitJelly();
-        Run(1.2f);
+        // At the level's end the jelly leaves for a corner off screen while it fades.
+        GameObject jelly = Tagged("Enemy")[0];
+        Vector3 last = jelly.transform.position;
+        Assert.True(Until(() => { if (jelly.activeInHierarchy) last = jelly.transform.position; return !jelly.activeInHierarchy; }, 3));
+        Assert.True(Mathf.Abs(last.x) > Scenes.ScreenWidth / 2f, last.ToString());
         Assert.False(Shown("TimerButton"));
         Assert.True(Until(() => Shown("ScoreGameOver"), 3));
     }

@@ -43,6 +43,17 @@ public class StoreTests : PersonHarness
     }
 
     [Fact]
+    public void RightArrowRightAfterASwipePastTheLastSkinGoesBackToIt()
+    {
+        Browse("King Plankton");
+        Device.Drag(900, 900, 300, 900, 0.2f);
+        Run(0.05f);
+        Click("RightArrow");
+        Run(2);
+        Assert.Equal("King Plankton", Text("SkinTitleText"));
+    }
+
+    [Fact]
     public void TooFewDiamondsLeavesSkinLocked()
     {
         Saved("Diamond", 20);
