@@ -23,9 +23,14 @@ public class AdMobManager : PromotionProvider {
 	private bool adIsShowing;
 
 	private void RequestInterstitial()  {
-		// The Android ad unit id is used on every platform.
+		#if UNITY_IOS
+		string adUnitId = iOSPAPIKey;
+		#else
 		string adUnitId = androidAPIKey;
+		#endif
 		
+		// The interstitial it replaces is destroyed first, so native ads do not pile up.
+		if (interstitial != null) interstitial.Destroy();
 		//   Create an interstitial.
 		interstitial = new InterstitialAd(adUnitId);
 

@@ -203,7 +203,7 @@ public class AdsManager : MonoBehaviour {
 			}
 		}
 		if(priorityError){
-			priority = new Dictionary<int, Providers>{{2,Providers.Leadbolt},{1,Providers.InMobi},{3,Providers.MoPub}};
+			priority = new Dictionary<int, Providers>{{2,Providers.Leadbolt},{1,Providers.InMobi},{3,Providers.MoPub},{4,Providers.AdMob},{5,Providers.CrossPromotion}};
 		}
 	}
 	
@@ -260,6 +260,8 @@ public class AdsManager : MonoBehaviour {
 			FlurryAnalytics.Instance().LogEvent ("Call for Promotion " + PopToString(pop));
 			showcount = 0;
 
+			// Stays true when no provider has an interstitial, so the next resume still asks.
+			onAppPausedFinished = true;
 			ShowInterstitialWithPOP(pop);
 		}
 		else{
@@ -333,7 +335,7 @@ public class AdsManager : MonoBehaviour {
 		}
 	}
 	private void ShowInterstitialWithPOP(POPs pop){
-		for(int index = 1;index <= providers.Count ;index ++)
+		foreach(int index in priority.Keys.OrderBy(key => key))
 		{
 			Providers provider;
 			if(priority.TryGetValue(index,out provider))

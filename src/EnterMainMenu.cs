@@ -65,21 +65,27 @@ public class EnterMainMenu : MonoBehaviour
         GameScore = 0;
         ShopCanvasGroup = GameObject.FindGameObjectWithTag("SliderPanel").GetComponent<CanvasGroup>();
 
-        // Anonymous delegate, so it can never be unsubscribed. It keeps firing for as long as the
-        // static event lives.
-        RewardedVideoScript.RewardedVideoFinishedEvent += delegate (bool obj) {
+        // Unsubscribed in OnDestroy, so a destroyed menu no longer takes the reward.
+        RewardedVideoScript.RewardedVideoFinishedEvent += RewardedVideoFinished;
+    }
 
-            if (obj)
-            {
-                // The reward is applied in OriginalScale only after the punch finishes, 0.3 s
-                // delay plus 0.2 s punch, so the counter updates when the animation ends.
-                DiamondsCanvas.transform.GetChild(0).
-                    DOPunchScale(new Vector3(1.3f, 1.3f, 1.3f), 0.2f, 10, 1).
-                    SetDelay(0.3f).
-                    OnComplete(() => { OriginalScale(); });
+    void OnDestroy()
+    {
+        RewardedVideoScript.RewardedVideoFinishedEvent -= RewardedVideoFinished;
+    }
 
-            }
-        };
+    void RewardedVideoFinished(bool obj)
+    {
+        if (obj)
+        {
+            // The reward is applied in OriginalScale only after the punch finishes, 0.3 s
+            // delay plus 0.2 s punch, so the counter updates when the animation ends.
+            DiamondsCanvas.transform.GetChild(0).
+                DOPunchScale(new Vector3(1.3f, 1.3f, 1.3f), 0.2f, 10, 1).
+                SetDelay(0.3f).
+                OnComplete(() => { OriginalScale(); });
+
+        }
     }
 
     /// <summary>

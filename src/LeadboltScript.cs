@@ -42,6 +42,10 @@ public class LeadboltScript : PromotionProvider {
 
 	private void NoAdsRecieved(string placement, string error, bool cached){
 		toLoadAd = true;
+		// A module that fails to display closes as a shown one would, so the game is not left paused.
+		if(adIsShowing){
+			AdClosed(placement);
+		}
 	}
 	private void AdReady(string placement){
 	}

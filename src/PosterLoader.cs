@@ -69,7 +69,7 @@ public class PosterLoader : PromotionProvider
 		}
 		else
 		{
-			_lastReset = System.DateTime.Parse(stored_time);
+			_lastReset = System.DateTime.Parse(stored_time, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.RoundtripKind);
 			if(_lastReset.CompareTo(System.DateTime.MinValue) == 0)
 				_lastReset = System.DateTime.UtcNow;
 		}
@@ -80,7 +80,11 @@ public class PosterLoader : PromotionProvider
 
 		double hours_from_last = time_elapsed.TotalHours;
 
+		#if UNITY_IOS
+		_formater = new SQLFormater(_promoIOSTableName);
+		#else
 		_formater = new SQLFormater(_promoAndroidTableName);
+		#endif
 
 		DataTable products_table = DAL.Select(_formater);
 
@@ -102,7 +106,7 @@ public class PosterLoader : PromotionProvider
 			_lastReset = now;
 		}
 
-		PlayerPrefs.SetString(_lastTimeKey, _lastReset.ToString());
+		PlayerPrefs.SetString(_lastTimeKey, _lastReset.ToString("o", System.Globalization.CultureInfo.InvariantCulture));
 
 
 
@@ -124,7 +128,7 @@ public class PosterLoader : PromotionProvider
 	public override bool hasInterstitial(){
 		DataTable products_table = DAL.Select(_formater);
 
-		if (products_table == null)
+		if (products_table == null || products_table.Rows.Count == 0)
 			return false;
 
 		string finalName = string.Format("{0}",products_table[_currentPoster][_productCheckColumn]);
@@ -227,7 +231,8 @@ public class PosterLoader : PromotionProvider
 		
 		
 		
-		Button btnOk = GameObject.FindGameObjectWithTag (_okTag).GetComponent<Button>();
+		GameObject ok_Obj = GameObject.FindGameObjectWithTag (_okTag);
+		Button btnOk = ok_Obj == null ? null : ok_Obj.GetComponent<Button>();
 		
 		
 		if (btnOk == null) {
@@ -236,7 +241,8 @@ public class PosterLoader : PromotionProvider
 		}
 		
 		
-		Button btnClancle = GameObject.FindGameObjectWithTag (_cancleTag).GetComponent<Button>();
+		GameObject cancle_Obj = GameObject.FindGameObjectWithTag (_cancleTag);
+		Button btnClancle = cancle_Obj == null ? null : cancle_Obj.GetComponent<Button>();
 		
 		
 		if (btnClancle == null) {
@@ -292,7 +298,7 @@ public class PosterLoader : PromotionProvider
 
 		DataTable products_table = DAL.Select(_formater);
 
-		if (products_table == null)
+		if (products_table == null || products_table.Rows.Count == 0)
 		{
 			posterCount = -1;
 			return null;

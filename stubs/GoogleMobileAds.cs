@@ -32,6 +32,11 @@ namespace GoogleMobileAds.Api
             return loaded;
         }
 
+        public void Destroy()
+        {
+            loaded = false;
+        }
+
         public void Show()
         {
             if (!loaded)

@@ -85,7 +85,8 @@ public class MonetisationTests : PersonHarness
     [Fact]
     public void InterstitialComesFromTheProviderTheTableRanksFirstAndPausesTheGame()
     {
-        Assert.Equal(0, LoadCsvToDB.ParseAndInsert("Provider,Priority\nLeadbolt,1\nInMobi,2\nMoPub,3\nAdMob,4\nCrossPromotion,5", "InterstitialPriority"));
+        // Ranks are read in order, however high they go.
+        Assert.Equal(0, LoadCsvToDB.ParseAndInsert("Provider,Priority\nInMobi,7\nLeadbolt,6\nMoPub,8\nAdMob,9\nCrossPromotion,10", "InterstitialPriority"));
         Restart();
         Click("PosterCancle");
         for (int i = 0; i < 4; i++)
