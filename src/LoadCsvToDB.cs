@@ -59,6 +59,8 @@ public class LoadCsvToDB : MonoBehaviour {
 		{
 			if(!DAL.AlterTableName(new_tableData, tableData._tableName))
 			{
+				// The old table is gone and the new rows stay under the temporary name.
+				return -5;
 			}
 		}
 		else

@@ -63,7 +63,7 @@ public class SQLFormater : IFormater
 
 		if (_columnHeaders == null || _columnHeaders.Count < 1)
 		{
-			values += string.Join(", ", _values.ToArray());
+			values += string.Join(", ", _values.ConvertAll(value => value ?? "null").ToArray());
 		}
 		else
 		{

@@ -13,10 +13,11 @@ namespace QUADETRA.QUADETRAExtendedPlayerPrefs
             {
                 using (var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                 using (var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (var filesDir = currentActivity.Call<AndroidJavaObject>("getFilesDir"))
                 {
                     // The canonical path resolves symlinks, so it can differ from the raw files
                     // directory path.
-                    return currentActivity.Call<AndroidJavaObject>("getFilesDir").Call<string>("getCanonicalPath");
+                    return filesDir.Call<string>("getCanonicalPath");
                 }
             }
         }
@@ -45,8 +46,9 @@ namespace QUADETRA.QUADETRAExtendedPlayerPrefs
             {
                 using (var unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
                 using (var currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (var applicationContext = currentActivity.Call<AndroidJavaObject>("getApplicationContext"))
                 {
-                    return currentActivity.Call<AndroidJavaObject>("getApplicationContext").Call<string>("getPackageName");
+                    return applicationContext.Call<string>("getPackageName");
                 }
             }
         }
