@@ -235,6 +235,8 @@ public class PlayerController : MonoBehaviour {
 
 			Invoke ("StopPacManMode",PacManModeLength);
 
+			// Only one Particles reference is kept, so a second switch within 2s recycles the
+			// earlier particles now and drops their pending recycle.
 			if (IsInvoking ("DestroySwitchParticles")) {
 				CancelInvoke ("DestroySwitchParticles");
 				DestroySwitchParticles ();
@@ -246,8 +248,6 @@ public class PlayerController : MonoBehaviour {
 			Particles.GetComponent<ParticleSystem> ().startColor = ColorManager.GetColor(); 
 			Particles.GetComponent<ParticleSystem> ().Play ();
 
-			// Only one Particles reference is kept, so a second switch within 2s recycled the
-			// earlier particles above before taking their place.
 			Invoke ("DestroySwitchParticles", 2f);
 
 			GameManager.instance.DestroyCollectable(other.gameObject);
