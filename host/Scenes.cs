@@ -14,7 +14,7 @@ public static class Scenes
     // Screen pixels are world units: x from -720 to 720 around the camera, y from 0 to 1572.
     public const int ScreenWidth = 1440, ScreenHeight = 1572;
 
-    // The skins (issue 11): title (the object's name), type, description, price in diamonds or goal, locked.
+    // The skins: title (the object's name), type, description, price in diamonds or goal, locked.
     static readonly (string title, SkinType type, string description, int price, bool locked)[] SkinTable =
     {
         ("Plankton", SkinType.Classic, "", 0, false),

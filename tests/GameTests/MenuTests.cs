@@ -1,4 +1,4 @@
-// Jobs 21-26 and 29: gift, leaderboard, invite, exit dialog, offline buttons, god mode, game-over extras.
+// Gift, leaderboard, invite, exit dialog, offline buttons, god mode, game-over extras.
 using Prime31;
 using UnityEngine;
 using Xunit;

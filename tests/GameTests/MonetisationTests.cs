@@ -1,4 +1,4 @@
-// Jobs 15-20: Remove Ads, Unlock All, restore, interstitials, the banner, the rewarded video.
+// Remove Ads, Unlock All, restore, interstitials, the banner, the rewarded video.
 using Prime31;
 using QUADETRA.QUADETRAExtendedPlayerPrefs;
 using UnityEngine;

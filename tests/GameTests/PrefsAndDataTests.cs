@@ -1,4 +1,4 @@
-// Jobs 27-28: saved prefs (encrypted, flushed on pause and quit, backup) and the database's CSV loader.
+// Saved prefs (encrypted, flushed on pause and quit, backup) and the database's CSV loader.
 using System.IO;
 using QUADETRA.QUADETRAExtendedPlayerPrefs;
 using UnityEngine;
