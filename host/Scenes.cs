@@ -185,7 +185,7 @@ public static class Scenes
         pleaseWait.SetActive(false);
         Text diamonds = Label("DiamondScore", ui, "0", "DiamondScore");
         diamonds.transform.localPosition = new Vector3(500, 880);
-        GameObject diamondIcon = Obj("DiamondIcon", diamonds.transform, "DiamondScoreImage", typeof(Image), typeof(Animator));
+        Obj("DiamondIcon", diamonds.transform, "DiamondScoreImage", typeof(Image), typeof(Animator));
         Text planktonsCount = Label("PlanktonsCount", ui, "", "PlanktonsCount");
         planktonsCount.transform.localPosition = new Vector3(-500, 880);
         Obj("PlanktonsIcon", planktonsCount.transform, null, typeof(Image));

@@ -155,7 +155,7 @@ public class AvatarShop : MonoBehaviour {
 						GameObject.FindGameObjectWithTag("GameStateController").GetComponent<Animator> ().SetTrigger ("ExitCharacterSelection");
 					}else{
 						
-						float destX = Avatars.transform.position.x + ((float)diff * AvatarSpace);
+						float destX = Avatars.transform.position.x + (diff * AvatarSpace);
                        
 						if(htPlayers.Contains(destX * -1)){
 							PlanktonName.text = ((Transform)htPlayers[destX * -1]).gameObject.name;

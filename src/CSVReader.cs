@@ -65,9 +65,7 @@ public class CSVReader : MonoBehaviour
 
     public static string[] SplitCsvLine(string line)
     {
-        List<string> list = SplitCsvLine3(line);
-
-		return list.ToArray();
+        return SplitCsvLine3(line).ToArray();
     }
 
     public static List<string> SplitCsvLine2(string s)

@@ -101,7 +101,7 @@ public class EnemyController : GamePawn {
             sqcDance.Kill(false);
         }
 
-        if (string.Equals( base.gameObject.tag, "EnemyBoss"))
+        if (string.Equals( gameObject.tag, "EnemyBoss"))
             GetComponent<FollowTarget>().Unfollow();
     }
 
@@ -211,7 +211,6 @@ public class EnemyController : GamePawn {
         // Kills the old squash loop before a new one starts, otherwise two loops would fight over
         // localScale.
         tScaler.Kill(false);
-        Rigidbody2D rb = GetComponent<Rigidbody2D>();
         transform.localScale = new Vector3(0.8f, 0.8f);
         float scale = transform.localScale.y;
         // Loops between 0.8 and (0.875, 0.68) in scale forever with a yoyo, for a squash and

@@ -35,7 +35,6 @@ public class EnemyEventHandler : EventerHandler {
                 if (string.Equals(Enemy.tag, "EnemyBoss"))
                     Enemy.GetComponent<EnemyBossController>().KillInvokes();
                 Enemy.GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 153);
-                Color32 white_transparent = new Color32(255, 255, 255, 0);
                 Enemy.transform.GetChild(2).GetComponent<SpriteRenderer>().enabled = false;
                 ColorTween.Kill(false);
                 // After a 3 s delay the body blinks between translucent white and its own colour
@@ -44,7 +43,7 @@ public class EnemyEventHandler : EventerHandler {
 
                 // Pacman animations
                 Enemy.transform.GetChild(0).gameObject.GetComponent<Animator>().SetTrigger("Pacman");
-                Enemy.gameObject.GetComponent<Animator>().SetTrigger("Pacman");
+                Enemy.GetComponent<Animator>().SetTrigger("Pacman");
                 Enemy.transform.GetChild(2).GetComponent<Animator>().SetTrigger("Pacman");
                 break;
 
@@ -63,7 +62,7 @@ public class EnemyEventHandler : EventerHandler {
                 Enemy.transform.GetChild(0).gameObject.GetComponent<Animator>().SetTrigger("Regular");
                 // Sends the body and bubbles the "Pacman" trigger again, while the eyes get
                 // "Regular".
-                Enemy.gameObject.GetComponent<Animator>().SetTrigger("Pacman");
+                Enemy.GetComponent<Animator>().SetTrigger("Pacman");
                 Enemy.transform.GetChild(2).GetComponent<Animator>().SetTrigger("Pacman");
                 break;
             case EventerType.LevelStart:

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class EnterButtons : MonoBehaviour
 {
-	public EnterButtons ()
-	{
-	}
-
 	private void DisappearButton ()
 	{
 	}

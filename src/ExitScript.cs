@@ -37,7 +37,7 @@ public class ExitScript : MonoBehaviour
 	private void ShowQuitDialog ()
 	{
 		Cockpit.WillLeaveForActions ();
-		SingletonGO<DialogManager>.Instance.Dialog ("Exit", "Are you sure you want to exit?", "No", "Yes", new DialogManager.OnDialogClosed (onDialogClose));
+		SingletonGO<DialogManager>.Instance.Dialog ("Exit", "Are you sure you want to exit?", "No", "Yes", onDialogClose);
 	}
 
 	private void onDialogClose (string clickedBtnId)

@@ -310,7 +310,6 @@ public class GameManager : MonoBehaviour {
         NumberOfEnemiesLaunched = 0;
         nNumberOfOrbs = 1;
         SpawnedOrb = 0;
-        SpawnInterval = SpawnInterval;
 
         PacManModeEnd();
         int iCurrentScore = int.Parse(GameScore.text);
@@ -558,9 +557,7 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public GameObject Spawn(GameObject goObjectToSpawn, Vector3 position = new Vector3())
     {
-        Vector3 vecPosition = Vector3.zero;
-        GameObject go = null;
-        go = ObjectPool.Spawn(goObjectToSpawn);
+        GameObject go = ObjectPool.Spawn(goObjectToSpawn);
         ActiveGameObjects.Add(go);
        
         if (position == Vector3.zero)
@@ -668,7 +665,6 @@ public class GameManager : MonoBehaviour {
 
     public void DestroyMushroom(GameObject DestroyedJelly, int NumberJellyKilled = 0, bool jellyEaten = false)
     {
-        int iScore = 0;
         if (jellyEaten)
         {
             AddScore(DestroyedJelly.transform.position, NumberJellyKilled, jellyEaten);

@@ -272,6 +272,6 @@ public class GameManagerEventHandler : EventerHandler
         OpacityPacMan.GetComponent<UnityEngine.UI.Image>().DOColor(Clr, 0f).SetDelay(delay + 0.5f).OnComplete(() =>
         {
             OpacityPacMan.SetActive(false);
-        }); ;
+        });
     }
 }

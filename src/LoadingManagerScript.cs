@@ -68,7 +68,7 @@ public class LoadingManagerScript : MonoBehaviour
         progressPercent.text = progress + "%";
         progressText.text = text;
         // The bar is a fill amount in 0..1, e.g. progress 45 gives 0.45.
-        loadingBar.fillAmount = (float)progress / 100f;
+        loadingBar.fillAmount = progress / 100f;
     }
     void CockpitOnInitialized()
     {

@@ -79,7 +79,6 @@ public class MenuManager: MonoBehaviour			// Handles the in-game sequences
 		{
 			UnlockAll.SetActive(true);
 		}
-		Transform DiamondsToRaiseChild = DiamondsCanvas.transform.GetChild(1);
 		CheckRewardedVideoCurrency();
         GameScore = 0;
         ShopCanvasGroup = GameObject.FindGameObjectWithTag("SliderPanel").GetComponent<CanvasGroup>();

@@ -233,7 +233,6 @@ public class PiruetManager : MonoBehaviour {
     private void InitiateSnakePath()
     {
         float CornerOffset = 115;
-        float MidPoint = 1.7f;
         Vector3 Corner = new Vector3(Globals.ScreenSize.x - CornerOffset, Globals.ScreenSize.y - CornerOffset);
         // Corner.x * 2 is the full width from -Corner.x to Corner.x, and dividing by 4 gives the
         // spacing between starting points.
@@ -352,14 +351,12 @@ public class PiruetManager : MonoBehaviour {
     public static Vector3[] RandomCircle(Vector3 center, float radius, float degreeJump, float startDegree)
     {
         List<Vector3> lTemporary = new List<Vector3>();
-        int a = 0;
         Vector3 pos = Vector3.zero;
         for (float ang = startDegree; ang <= startDegree + CIRCLE_DEGREES; ang += degreeJump)
         {
             pos.x = center.x + radius * Mathf.Sin(ang * Mathf.Deg2Rad);
             pos.y = center.y + radius * Mathf.Cos(ang * Mathf.Deg2Rad);
             lTemporary.Add(new Vector3(pos.x, pos.y, 0));
-            a++;
         }
         return lTemporary.ToArray();
     }
@@ -515,7 +512,6 @@ public class PiruetManager : MonoBehaviour {
         //Boss Dance
         Dictionary<GameObject, int> DancerMatchedEdges;
         int posIndex = 0;
-        float tweenDuration = 7;
         // Only the first point of paths 0 to 3 is used for matching, so at most four dancers are
         // assigned paths.
         Vector3[] Values = new Vector3[] { DanceLocations[0][0], DanceLocations[1][0], DanceLocations[2][0], DanceLocations[3][0] };

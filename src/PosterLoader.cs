@@ -153,9 +153,7 @@ public class PosterLoader : PromotionProvider
 		// need to check if we are online or offline
 		// if we are offline, not posters will
 		// be avaliable to show
-		InternetChecker connection1 = new InternetChecker();
-
-		return connection1.IsOnline();
+		return new InternetChecker().IsOnline();
 
 	}
 

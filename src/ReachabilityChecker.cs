@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class ReachabilityChecker : MonoBehaviour {
 
-
-	public ReachabilityChecker ()
-	{
-	}
-
 	public static bool IsReachable()
 	{
 		InternetChecker check = new InternetChecker ();

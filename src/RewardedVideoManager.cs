@@ -153,9 +153,7 @@ public class RewardedVideoManager : MonoBehaviour {
 
 	public bool IsRewardedVideoAvailable(){
 
-		bool test = Supersonic.Agent.isRewardedVideoAvailable ();
-
-		return test;
+		return Supersonic.Agent.isRewardedVideoAvailable ();
 
 	}
 

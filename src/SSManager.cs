@@ -520,7 +520,7 @@ public class SSManager : QUADETRA.QUADETRAUtils.SingletonGO<SSManager>
                 SS_SkinsIndex [i] = objTemp.GetComponent<RectTransform> ();
                 objTemp.transform.SetParent (SS_SliderInfo.SS_SliderPanel.transform);
                 objTemp.GetComponent<RectTransform> ().transform.localPosition = new Vector3 (genuineSkinDistance, 0, 0);
-                genuineSkinDistance = genuineSkinDistance + (int)SS_SkinDistance;
+                genuineSkinDistance = genuineSkinDistance + SS_SkinDistance;
                 SSSkin skin = objTemp.GetComponent<SSSkin> ();
                 skin.InitSkin (SS_SliderInfo.SS_PivotType);
 				
@@ -645,8 +645,7 @@ public class SSManager : QUADETRA.QUADETRAUtils.SingletonGO<SSManager>
 	
     public int GetActiveSkinIndex ()
     {
-        int activeSkin = QUADETRAExtendedPlayerPrefs.ExtendedPlayerPrefs.GetInt ("ActiveSkinIndex", 0);
-        return activeSkin;
+        return QUADETRAExtendedPlayerPrefs.ExtendedPlayerPrefs.GetInt ("ActiveSkinIndex", 0);
     }
 	
     /// <summary>
@@ -723,9 +722,7 @@ public class SSManager : QUADETRA.QUADETRAUtils.SingletonGO<SSManager>
         }
 		
         //randomly pick a skin from the owned skins
-        int randomOwnedIndex = OwnedSkins [UnityEngine.Random.Range (0, OwnedSkins.Count)];
-		
-        return randomOwnedIndex;
+        return OwnedSkins [UnityEngine.Random.Range (0, OwnedSkins.Count)];
     }
 	
 	

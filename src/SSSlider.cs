@@ -344,9 +344,7 @@ public class SSSlider : MonoBehaviour
 	//calc for distance of each skin
 	void SetClosetSkin()
 	{
-		int i = 0;
-
-		for (i = 0; i < SingletonGO<SSManager>.Instance.skinsArr.Count; i++)
+		for (int i = 0; i < SingletonGO<SSManager>.Instance.skinsArr.Count; i++)
 		{
 			//distance calc
 			if (SSSlider_PlaneType == SSSlider_PlaneTypes.Horizontal) 
@@ -385,8 +383,7 @@ public class SSSlider : MonoBehaviour
 		// from other skins.
 		if (SSSlider_MinSkinIndex == 0) {
 			float val = Mathf.Lerp (scrollPanel.anchoredPosition.x, position, Time.deltaTime * LerpSpeed);
-			Vector2 s = new Vector2 (val, scrollPanel.anchoredPosition.y);
-			scrollPanel.anchoredPosition = s;
+			scrollPanel.anchoredPosition = new Vector2 (val, scrollPanel.anchoredPosition.y);
 		} else {
 			// Snapping waits until a fling drops under 1250 units per second, then zeroes velocity
 			// so ScrollRect inertia does not fight the lerp.
@@ -403,8 +400,7 @@ public class SSSlider : MonoBehaviour
 					// Each frame closes deltaTime * LerpSpeed of the gap, e.g. 0.016 * 10 = 16% of
 					// the remaining distance.
 					float val = Mathf.Lerp (scrollPanel.anchoredPosition.x, position, Time.deltaTime * LerpSpeed);
-					Vector2 s = new Vector2 (val, scrollPanel.anchoredPosition.y);
-					scrollPanel.anchoredPosition = s;
+					scrollPanel.anchoredPosition = new Vector2 (val, scrollPanel.anchoredPosition.y);
 				}
 			}
 		}
