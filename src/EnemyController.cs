@@ -206,7 +206,7 @@ public class EnemyController : GamePawn {
 	// Initialize the movement of the enemy. Launch it from a set place.
     public override void InitMovement()
     {
-        ScreenCenter = 320;
+        ScreenCenter = Globals.ScreenCenter;
 
         // Kills the old squash loop before a new one starts, otherwise two loops would fight over
         // localScale.

@@ -370,7 +370,7 @@ public class GameManager : MonoBehaviour {
                 // The fifth jelly slot, which is MAX_NUM_OF_JELLIES, becomes a boss only when
                 // every jelly was eaten in one go before and no boss is already out.
                 // bAllJelliesKilled is consumed here, so the next boss needs a new full clear.
-                if (NumberOfEnemiesLaunched == 5)                //jelly bosses        
+                if (NumberOfEnemiesLaunched == MAX_NUM_OF_JELLIES)                //jelly bosses        
                 {
                     if (UnityEngine.Random.Range(0f, 1f) <= BossSpawnChance && (BossSpawned == false) && bAllJelliesKilled)
                     {
