@@ -15,8 +15,8 @@ public static class Program
 
     public static int Main(string[] args)
     {
-        int data = Array.IndexOf(args, "--data");
-        Application.persistentDataPath = Path.GetFullPath(data >= 0 && data + 1 < args.Length ? args[data + 1] : "data");
+        int dataIndex = Array.IndexOf(args, "--data");
+        Application.persistentDataPath = Path.GetFullPath(dataIndex >= 0 && dataIndex + 1 < args.Length ? args[dataIndex + 1] : "data");
         Directory.CreateDirectory(Application.persistentDataPath);
         InternetChecker.HostName = "localhost";
         Console.WriteLine("data folder: " + Application.persistentDataPath);

@@ -62,14 +62,14 @@ public class AdsManager : MonoBehaviour {
 		SetPriority();
 	}
 
-	void HandleRewardedVideoStartedEvent (bool obj)
+	void HandleRewardedVideoStartedEvent (bool started)
 	{
 		if(RewardedVideoStartedEvent != null){
-			RewardedVideoStartedEvent(obj);
+			RewardedVideoStartedEvent(started);
 		}
 	}
 
-	void HandleRewardedVideoFinishedEvent (bool obj)
+	void HandleRewardedVideoFinishedEvent (bool rewardReceived)
 	{
 		if(!dontShowBannerOnExit)
 		{
@@ -77,7 +77,7 @@ public class AdsManager : MonoBehaviour {
 		}
 		SecurePlayerPrefs.SetInt("OutFromAppForActions",0,"YOUR_PREFS_KEY");
 		if(RewardedVideoFinishedEvent != null){
-			RewardedVideoFinishedEvent(obj);
+			RewardedVideoFinishedEvent(rewardReceived);
 		}
 	}
 	private bool dontShowBannerOnExit;

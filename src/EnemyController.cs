@@ -263,7 +263,7 @@ public class EnemyController : GamePawn {
 
         // Fire the light (yoyo-ing glow and scale)
         Light.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        Vector3 scale2 = new Vector3(1.2f, 1.1f);
+        Vector3 punchScale = new Vector3(1.2f, 1.1f);
         Color32 m_colorWhite = new Color32(255, 255, 255, 0);
 
         // color
@@ -276,7 +276,7 @@ public class EnemyController : GamePawn {
         LightYoyo = Light.GetComponent<SpriteRenderer>().material.DOColor(m_colorWhite, EnemyLaunchTime).SetLoops(number_of_loops, LoopType.Yoyo);
         // The launch fires from the punch OnComplete, so killing LightPunch (as ResetEnemy does)
         // also cancels the launch.
-        LightPunch = Light.transform.DOPunchScale(scale2, EnemyLaunchTime, 10, 1).SetLoops(number_of_loops, LoopType.Yoyo).OnComplete(() =>
+        LightPunch = Light.transform.DOPunchScale(punchScale, EnemyLaunchTime, 10, 1).SetLoops(number_of_loops, LoopType.Yoyo).OnComplete(() =>
         {
             GetComponent<EnemyController>().CompletedLaunch(new Vector3(((ScreenOffRightX) * -1), EndPositionY));
         }); 

@@ -10,7 +10,7 @@ public class EnemyEventHandler : EventerHandler {
 
     private Color32 JellyColor = new Color32(88, 195, 189, 255);
     private GameObject Enemy;
-    private Tweener ColorTween, ElectrefyJelly, ElectrefyJellyEyes;
+    private Tweener ColorTween, ElectrefyJelly, ElectrefyJellyBubbles;
     private Vector3 VelocityBeforeDeath;
 
     private void Awake()
@@ -22,7 +22,7 @@ public class EnemyEventHandler : EventerHandler {
     public void ResetTweens()
     {
         ElectrefyJelly.Kill(false);
-        ElectrefyJellyEyes.Kill(false);
+        ElectrefyJellyBubbles.Kill(false);
         ColorTween.Kill(false);
     }
 
@@ -108,7 +108,7 @@ public class EnemyEventHandler : EventerHandler {
                 Enemy.transform.GetComponent<Animator>().Stop();
                 Enemy.transform.GetChild(2).GetComponent<Animator>().Stop();
                 ElectrefyJelly.Kill(false);
-                ElectrefyJellyEyes.Kill(false);
+                ElectrefyJellyBubbles.Kill(false);
                 // Destruction waits for the 0.3 s eye fade, which is longer than the 0.15 s fades
                 // on the body and bubbles, so every fade is done before removal.
                 Enemy.transform.GetChild(0).GetComponent<SpriteRenderer>().DOColor(new Color32(0, 0, 0, 0), 0.3f).OnComplete(() => {
@@ -126,7 +126,7 @@ public class EnemyEventHandler : EventerHandler {
     public void StopElectricityAfterRevive()
     {
         ElectrefyJelly.Kill(false);
-        ElectrefyJellyEyes.Kill(false);
+        ElectrefyJellyBubbles.Kill(false);
         Enemy.GetComponent<SpriteRenderer>().material.color = new Color32(255, 255, 255, 255);
         Enemy.transform.GetChild(2).GetComponent<SpriteRenderer>().material.color = new Color32(255, 255, 255, 255);
         Enemy.GetComponent<Collider2D>().enabled = true;
@@ -153,7 +153,7 @@ public class EnemyEventHandler : EventerHandler {
         // Twelve yoyo loops of 0.09 s flicker body and bubbles for about 1.1 s, ending at full
         // opacity.
         ElectrefyJelly = Enemy.GetComponent<SpriteRenderer>().material.DOFade(0, 0.09f).SetLoops(12, LoopType.Yoyo);
-        ElectrefyJellyEyes = Enemy.transform.GetChild(2).GetComponent<SpriteRenderer>().material.DOFade(0, 0.09f).SetLoops(12, LoopType.Yoyo);
+        ElectrefyJellyBubbles = Enemy.transform.GetChild(2).GetComponent<SpriteRenderer>().material.DOFade(0, 0.09f).SetLoops(12, LoopType.Yoyo);
     }
 
 	// Destroy the enemy after electrefication.

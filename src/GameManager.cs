@@ -123,7 +123,7 @@ public class GameManager : MonoBehaviour {
         {
             sequences = PiruetManager.DanceMonkeyDance(
                 ActiveGameObjects.FindAll(delegate(GameObject goItem) { return goItem.tag == "Enemy"; }),
-                ActiveGameObjects.Find(delegate(GameObject obj) { return string.Equals(obj.tag, "EnemyBoss"); }),
+                ActiveGameObjects.Find(delegate(GameObject goItem) { return string.Equals(goItem.tag, "EnemyBoss"); }),
                 Dance);
         }
 
@@ -183,7 +183,7 @@ public class GameManager : MonoBehaviour {
         PL_Prefs.CherriesEaten = 100;
         PL_Prefs.EnemyBlueJellyEaten = 200;
         PL_Prefs.FurrBallsEaten = 1000;
-        PL_Prefs.IsWingmanLocked = true;
+        PL_Prefs.IsWingmanAwake = true;
 
         GameManager.SetCurrentBestScore(150);
     }
@@ -410,7 +410,7 @@ public class GameManager : MonoBehaviour {
     {
         if (NumberOfEnemiesLaunched == MAX_NUM_OF_JELLIES && BossSpawned == true && JelliesDance == false)
         {
-            GameObject gBoss = ActiveGameObjects.Find(delegate(GameObject obj) { return string.Equals(obj.tag, "EnemyBoss"); });
+            GameObject gBoss = ActiveGameObjects.Find(delegate(GameObject goItem) { return string.Equals(goItem.tag, "EnemyBoss"); });
             if (gBoss != null)
             {
                 if (instance.IsGamePlaying())

@@ -16,9 +16,9 @@ public class LeadboltScript : PromotionProvider {
 		GameObject leadAppManager = GameObject.Find(AndroidPrefab.name);
 		if(leadAppManager == null)
 		{
-			GameObject gameObject = Instantiate(AndroidPrefab) as GameObject;
-			gameObject.name = AndroidPrefab.name;
-			DontDestroyOnLoad(gameObject);
+			GameObject newLeadAppManager = Instantiate(AndroidPrefab) as GameObject;
+			newLeadAppManager.name = AndroidPrefab.name;
+			DontDestroyOnLoad(newLeadAppManager);
 
 		}
 	}

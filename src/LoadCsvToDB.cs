@@ -8,11 +8,11 @@ public class LoadCsvToDB : MonoBehaviour {
 	public static int ParseAndInsert (string csvText, string tableName, bool withHeaders = true)
 	{
 		
-		IEnumerator<List<string>> row_writer = CSVReader.CsvEnumerat (csvText);
+		IEnumerator<List<string>> row_reader = CSVReader.CsvEnumerat (csvText);
 		
-		row_writer.MoveNext();
+		row_reader.MoveNext();
 		
-		if (row_writer == null || row_writer.Current == null)
+		if (row_reader == null || row_reader.Current == null)
 			return -1;
 		
 		
@@ -27,8 +27,8 @@ public class LoadCsvToDB : MonoBehaviour {
 		}
 		else
 		{
-			tableData._columnHeaders = row_writer.Current;
-			if (!row_writer.MoveNext())
+			tableData._columnHeaders = row_reader.Current;
+			if (!row_reader.MoveNext())
 				return -1;
 		}
 		
@@ -42,15 +42,15 @@ public class LoadCsvToDB : MonoBehaviour {
 		
 		do 
 		{
-			if (row_writer.Current.Count <= 0)
+			if (row_reader.Current.Count <= 0)
 				break;
 			
-			new_tableData._values = row_writer.Current;
+			new_tableData._values = row_reader.Current;
 			if (!DAL.Insert (new_tableData)) {
 				return -4;
 			}
 			
-		}while (row_writer.MoveNext());
+		}while (row_reader.MoveNext());
 		
 		
 		

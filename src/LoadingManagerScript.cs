@@ -37,10 +37,10 @@ public class LoadingManagerScript : MonoBehaviour
     /// <summary>
     /// Not subscribed anywhere; CockpitOnProgress is the handler actually used.
     /// </summary>
-    void Cockpit_OnProgress(int arg1, string arg2)
+    void Cockpit_OnProgress(int progress, string text)
     {
         lerpTime = 0f;
-        endScale=new Vector3(arg1 / 100f, 1f, 1f);
+        endScale=new Vector3(progress / 100f, 1f, 1f);
     }
     // Use this for initialization
     void Start () {

@@ -104,12 +104,12 @@ public class MenuManager: MonoBehaviour			// Handles the in-game sequences
 		}
 
 	}
-	void RewardedVideoFinished(bool obj)
+	void RewardedVideoFinished(bool rewardReceived)
 	{
 		// Audio is resumed whether or not the video granted a reward; MuteSound paused it when the
 		// video started.
 		AudioListener.pause = false;
-		if(obj)
+		if(rewardReceived)
 		{
             RaiseDiamondCount(DiamondsToAddAfterRewardedVideo);
 		}

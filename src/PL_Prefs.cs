@@ -11,11 +11,7 @@ public static class PL_Prefs
     public const string BLUE_JELLY_EATEN_COUNT = "JellyCount";
     public const string FURR_BALL_EATEN_COUNT = "FurrBallCount";
     public const string ORB_EATEN_COUNT = "OrbCount";
-    /// <summary>
-    /// The constant name and key read as opposites ("Locked" vs "Awake"); the key string is what is
-    /// stored, so keep it unchanged.
-    /// </summary>
-    public const string WINGMAN_LOCKED = "WingmanAwake";
+    public const string WINGMAN_AWAKE = "WingmanAwake";
     public const string ACTIVE_SHOP = "MyActiveShop";
     public const string IS_STORE_SELECTED = "StoreSelected";
     /// <summary>
@@ -92,10 +88,10 @@ public static class PL_Prefs
         set { ExtendedPlayerPrefs.SetInt(ORB_EATEN_COUNT, value); }
     }
 
-    public static bool IsWingmanLocked
+    public static bool IsWingmanAwake
     {
-        get { return ExtendedPlayerPrefs.GetBool(WINGMAN_LOCKED, false); }
-        set { ExtendedPlayerPrefs.SetBool(WINGMAN_LOCKED, value); }
+        get { return ExtendedPlayerPrefs.GetBool(WINGMAN_AWAKE, false); }
+        set { ExtendedPlayerPrefs.SetBool(WINGMAN_AWAKE, value); }
     }
 
 }

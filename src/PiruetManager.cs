@@ -350,15 +350,15 @@ public class PiruetManager : MonoBehaviour {
     /// </summary>
     public static Vector3[] RandomCircle(Vector3 center, float radius, float degreeJump, float startDegree)
     {
-        List<Vector3> lTemporary = new List<Vector3>();
+        List<Vector3> lPoints = new List<Vector3>();
         Vector3 pos = Vector3.zero;
         for (float ang = startDegree; ang <= startDegree + CIRCLE_DEGREES; ang += degreeJump)
         {
             pos.x = center.x + radius * Mathf.Sin(ang * Mathf.Deg2Rad);
             pos.y = center.y + radius * Mathf.Cos(ang * Mathf.Deg2Rad);
-            lTemporary.Add(new Vector3(pos.x, pos.y, 0));
+            lPoints.Add(new Vector3(pos.x, pos.y, 0));
         }
-        return lTemporary.ToArray();
+        return lPoints.ToArray();
     }
 
     /// <summary>
@@ -369,14 +369,14 @@ public class PiruetManager : MonoBehaviour {
     private static Dictionary<GameObject,int> MatchClosestEnemyToPoint(List<GameObject> Dancers, Vector3[] Points)
     {
         GameObject ReturnTarget = Dancers[0];
-        List<GameObject> Temp = new List<GameObject>(Dancers);
+        List<GameObject> Unmatched = new List<GameObject>(Dancers);
 
         Dictionary<GameObject,int> Matches = new Dictionary<GameObject, int>();
 
         int i = 0;
         foreach (Vector3 vMatch in Points)
         {
-            foreach (GameObject go in Temp)
+            foreach (GameObject go in Unmatched)
             {
                 if( Vector3.Distance( vMatch, go.transform.position ) < Vector3.Distance(ReturnTarget.transform.position, vMatch))
                 {
@@ -386,12 +386,12 @@ public class PiruetManager : MonoBehaviour {
 
             // Removing the chosen enemy keeps it from being matched to a later point.
             Matches.Add(ReturnTarget,i);
-            Temp.Remove(ReturnTarget);
+            Unmatched.Remove(ReturnTarget);
 
-            // Once Temp is empty every enemy has its point, and the points left stay unmatched.
-            if (Temp.Count > 0)
+            // Once Unmatched is empty every enemy has its point, and the points left stay unmatched.
+            if (Unmatched.Count > 0)
             {
-                ReturnTarget = Temp[0];
+                ReturnTarget = Unmatched[0];
             }
             else
             {
@@ -514,8 +514,8 @@ public class PiruetManager : MonoBehaviour {
         int posIndex = 0;
         // Only the first point of paths 0 to 3 is used for matching, so at most four dancers are
         // assigned paths.
-        Vector3[] Values = new Vector3[] { DanceLocations[0][0], DanceLocations[1][0], DanceLocations[2][0], DanceLocations[3][0] };
-        DancerMatchedEdges = MatchClosestEnemyToPoint(alDancers, Values);
+        Vector3[] StartPoints = new Vector3[] { DanceLocations[0][0], DanceLocations[1][0], DanceLocations[2][0], DanceLocations[3][0] };
+        DancerMatchedEdges = MatchClosestEnemyToPoint(alDancers, StartPoints);
 
         QUADETRA.QUADETRAEventerBus.EventerBus.Instance.FireEventer(new DanceStoppedEventer(true));
         // The boss moves in local space while the path points are used as given. The parent

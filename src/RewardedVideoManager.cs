@@ -69,7 +69,7 @@ public class RewardedVideoManager : MonoBehaviour {
 		rewardRecieved = true;
 	}
 	
-	void HandleonRewardedVideoLoadedEvent (bool obj)
+	void HandleonRewardedVideoLoadedEvent (bool available)
 	{
 	}
 	

@@ -236,47 +236,46 @@ public class SSCustomActionButton : SSActionButton
 	public override bool CheckAchievementCondition(int skinIndex = -1)
 	{
 		string characterName;
-		int characterBestScore = 0;
-		// Holds the skin index being checked, not a score.
-		int characterCurrentStoryAchievementBestScore = SingletonGO<SSManager>.Instance.SS_CurrentSkinIndex;
+		int achievementGoal = 0;
+		int checkedSkinIndex = SingletonGO<SSManager>.Instance.SS_CurrentSkinIndex;
 
 		if (skinIndex == -1) 
 		{
 			characterName = SingletonGO<SSManager>.Instance.skinsArr [SingletonGO<SSManager>.Instance.SS_CurrentSkinIndex].skinInfo.title.text;
-			characterBestScore = SingletonGO<SSManager>.Instance.skinsArr [SingletonGO<SSManager>.Instance.SS_CurrentSkinIndex].skinInfo.currency.value;			
+			achievementGoal = SingletonGO<SSManager>.Instance.skinsArr [SingletonGO<SSManager>.Instance.SS_CurrentSkinIndex].skinInfo.currency.value;			
 		} 
 		else 
 		{
-			characterCurrentStoryAchievementBestScore = skinIndex;
+			checkedSkinIndex = skinIndex;
 			characterName = SingletonGO<SSManager>.Instance.skinsArr [skinIndex].skinInfo.title.text;
-			characterBestScore = SingletonGO<SSManager>.Instance.skinsArr [skinIndex].skinInfo.currency.value;
+			achievementGoal = SingletonGO<SSManager>.Instance.skinsArr [skinIndex].skinInfo.currency.value;
 		}
 
-		if (SingletonGO<SSManager>.Instance.skinsArr [characterCurrentStoryAchievementBestScore].skinInfo.skinType == SSSkin.SSSkinType.AchievementItem) 
+		if (SingletonGO<SSManager>.Instance.skinsArr [checkedSkinIndex].skinInfo.skinType == SSSkin.SSSkinType.AchievementItem) 
 		{
 
 			if (string.Equals (characterName, "Morgan Plankton") || string.Equals (characterName, "Planktons vs Zombies") || string.Equals (characterName, "Stephan Plankton")) {
 				// During a run the live score passes one point early, e.g. a threshold of 100
 				// passes at 99. int.Parse throws unless the score text is a plain integer.
-				if (GameManager.GetCurrentBestScore() >= characterBestScore || (GameManager.instance.IsGamePlaying() && int.Parse(GameManager.instance.GameScore.text) >= characterBestScore - 1)) {
+				if (GameManager.GetCurrentBestScore() >= achievementGoal || (GameManager.instance.IsGamePlaying() && int.Parse(GameManager.instance.GameScore.text) >= achievementGoal - 1)) {
 					return true;
 				}				
 			} 
 			else if (string.Equals (characterName, "Fartman")){
-				if (PL_Prefs.CherriesEaten >= characterBestScore){
+				if (PL_Prefs.CherriesEaten >= achievementGoal){
 					return true;
 				}
 			}
 			else if (string.Equals (characterName, "Wingman"))
 			{
-				if (PL_Prefs.IsWingmanLocked)
+				if (PL_Prefs.IsWingmanAwake)
 				{
 					return true;
 				}
 			}
 			else if (string.Equals (characterName, "Snitch"))
 			{
-				if (PL_Prefs.EnemyBlueJellyEaten >= characterBestScore)
+				if (PL_Prefs.EnemyBlueJellyEaten >= achievementGoal)
 				{
 					return true;
 				}
@@ -284,7 +283,7 @@ public class SSCustomActionButton : SSActionButton
 			else if (string.Equals (characterName, "The Witch"))
 			{
 				// The Witch and Laser both count orbs, each against its own threshold.
-				if (PL_Prefs.OrbsEaten >= characterBestScore)
+				if (PL_Prefs.OrbsEaten >= achievementGoal)
 				{
 					return true;
 				}
@@ -292,14 +291,14 @@ public class SSCustomActionButton : SSActionButton
 			
 			else if (string.Equals (characterName, "Laser"))
 			{
-				if (PL_Prefs.OrbsEaten >= characterBestScore)
+				if (PL_Prefs.OrbsEaten >= achievementGoal)
 				{
 					return true;
 				}				
 			}
 			else if (string.Equals (characterName, "Grumpy Plankton"))
 			{
-				if (PL_Prefs.FurrBallsEaten >= characterBestScore)
+				if (PL_Prefs.FurrBallsEaten >= achievementGoal)
 				{
 					return true;
 				}

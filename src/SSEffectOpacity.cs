@@ -76,23 +76,23 @@ public class SSEffectOpacity : MonoBehaviour
     {
         // Example: SS_SkinDistance 400, Full (factor 2), min distance 50 gives 50 / 200 = 0.25, so
         // alpha becomes 0.75. Integer factor is promoted to float by the float distance.
-        var _TempSlider_MinDistanceEditor = Mathf.Clamp(Mathf.Abs(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SliderInfo.SS_SliderHolder.SSSlider_MinDistance) / (QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SkinDistance / SSEffect_RegionFactor), 0f, 1f);
-        _TempSlider_MinDistanceEditor = 1 - _TempSlider_MinDistanceEditor;
+        var _TargetAlpha = Mathf.Clamp(Mathf.Abs(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SliderInfo.SS_SliderHolder.SSSlider_MinDistance) / (QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SkinDistance / SSEffect_RegionFactor), 0f, 1f);
+        _TargetAlpha = 1 - _TargetAlpha;
 
         if (SSEffect_TargetType == TargetObjectType.SSText)
         {
             // Only alpha changes; RGB is read back from the current colour each frame.
-            SSEffect_Text.color = new Color(SSEffect_Text.color.r, SSEffect_Text.color.g, SSEffect_Text.color.b, _TempSlider_MinDistanceEditor);
+            SSEffect_Text.color = new Color(SSEffect_Text.color.r, SSEffect_Text.color.g, SSEffect_Text.color.b, _TargetAlpha);
         }
 
         if (SSEffect_TargetType == TargetObjectType.SSSpriteRenderer)
         {
-            SSEffect_SpriteRenderer.color = new Color(SSEffect_SpriteRenderer.color.r, SSEffect_SpriteRenderer.color.g, SSEffect_SpriteRenderer.color.b, _TempSlider_MinDistanceEditor);
+            SSEffect_SpriteRenderer.color = new Color(SSEffect_SpriteRenderer.color.r, SSEffect_SpriteRenderer.color.g, SSEffect_SpriteRenderer.color.b, _TargetAlpha);
         }
 
         if (SSEffect_TargetType == TargetObjectType.SSImage)
         {
-            SSEffect_Image.color = new Color(SSEffect_Image.color.r, SSEffect_Image.color.g, SSEffect_Image.color.b, _TempSlider_MinDistanceEditor);
+            SSEffect_Image.color = new Color(SSEffect_Image.color.r, SSEffect_Image.color.g, SSEffect_Image.color.b, _TargetAlpha);
         }
     }
 }

@@ -45,18 +45,18 @@ public class SSEffectPosition : MonoBehaviour
     {
         // Kept between 0 and SS_MoveAmount; at zero min distance the division gives infinity and
         // clamps to SS_MoveAmount, so the offset from the starting local X is 0.
-        var _TempSlider_MinDistanceEditor = Mathf.Clamp(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SkinDistance / SSEffect_RegionFactor / Mathf.Abs(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SliderInfo.SS_SliderHolder.SSSlider_MinDistance), 0, SSEffect_MoveAmount);
-        _TempSlider_MinDistanceEditor = SSEffect_MoveAmount - _TempSlider_MinDistanceEditor;
+        var _TargetOffset = Mathf.Clamp(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SkinDistance / SSEffect_RegionFactor / Mathf.Abs(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SliderInfo.SS_SliderHolder.SSSlider_MinDistance), 0, SSEffect_MoveAmount);
+        _TargetOffset = SSEffect_MoveAmount - _TargetOffset;
 
         // Sign follows the current skin's world X, so the shift points toward the opposite side of
         // the centre.
         if (QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SkinsIndex[QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_CurrentSkinIndex].position.x < 0)
         {
-            transform.localPosition = new Vector3(SSEffect_OriginalPosition.x - _TempSlider_MinDistanceEditor, transform.localPosition.y, transform.localPosition.z);
+            transform.localPosition = new Vector3(SSEffect_OriginalPosition.x - _TargetOffset, transform.localPosition.y, transform.localPosition.z);
         }
         else
         {
-            transform.localPosition = new Vector3(SSEffect_OriginalPosition.x + _TempSlider_MinDistanceEditor, transform.localPosition.y, transform.localPosition.z);
+            transform.localPosition = new Vector3(SSEffect_OriginalPosition.x + _TargetOffset, transform.localPosition.y, transform.localPosition.z);
         }
     }
 }

@@ -38,24 +38,24 @@ public class SSEffectRotation : MonoBehaviour
 
     void Update()
     {
-        ClampScale();
+        ClampRotation();
     }
 
-    void ClampScale()
+    void ClampRotation()
     {
         // Example: SS_SkinDistance 400, Full (0.2), min distance 1000 gives 400 / 0.2 / 1000 = 2;
         // with amount 10 the angle is 8. Zero distance gives infinity, clamped to the amount, so 0
         // degrees.
-        var _TempSlider_MinDistanceEditor = Mathf.Clamp(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SkinDistance / SSEffect_RegionFactor / Mathf.Abs(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SliderInfo.SS_SliderHolder.SSSlider_MinDistance), 0, SSEffect_RotationAmount);
-        _TempSlider_MinDistanceEditor = SSEffect_RotationAmount - _TempSlider_MinDistanceEditor;
+        var _TargetAngle = Mathf.Clamp(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SkinDistance / SSEffect_RegionFactor / Mathf.Abs(QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SliderInfo.SS_SliderHolder.SSSlider_MinDistance), 0, SSEffect_RotationAmount);
+        _TargetAngle = SSEffect_RotationAmount - _TargetAngle;
 
         if (QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_SkinsIndex[QUADETRA.QUADETRAUtils.SingletonGO<SSManager>.Instance.SS_CurrentSkinIndex].position.x < 0)
         {
-            transform.localRotation = Quaternion.Euler(0, 0, -_TempSlider_MinDistanceEditor);
+            transform.localRotation = Quaternion.Euler(0, 0, -_TargetAngle);
         }
         else
         {
-            transform.localRotation = Quaternion.Euler(0, 0, _TempSlider_MinDistanceEditor);
+            transform.localRotation = Quaternion.Euler(0, 0, _TargetAngle);
         }
     }
 }

@@ -512,15 +512,15 @@ public class SSManager : QUADETRA.QUADETRAUtils.SingletonGO<SSManager>
         {
             SS_SkinsIndex = new RectTransform[skinsArr.Count];
 
-            int genuineSkinDistance = 0;
+            int skinPositionX = 0;
 
             for (int i = 0; i < skinsArr.Count; i ++)
             {
                 GameObject objTemp = Instantiate (skinsArr [i].gameObject, Vector3.zero, Quaternion.identity) as GameObject;
                 SS_SkinsIndex [i] = objTemp.GetComponent<RectTransform> ();
                 objTemp.transform.SetParent (SS_SliderInfo.SS_SliderPanel.transform);
-                objTemp.GetComponent<RectTransform> ().transform.localPosition = new Vector3 (genuineSkinDistance, 0, 0);
-                genuineSkinDistance = genuineSkinDistance + SS_SkinDistance;
+                objTemp.GetComponent<RectTransform> ().transform.localPosition = new Vector3 (skinPositionX, 0, 0);
+                skinPositionX = skinPositionX + SS_SkinDistance;
                 SSSkin skin = objTemp.GetComponent<SSSkin> ();
                 skin.InitSkin (SS_SliderInfo.SS_PivotType);
 				

@@ -26,12 +26,12 @@ namespace QUADETRA.QUADETRAExtendedPlayerPrefs
         {
             get
             {
-                using (var unityPlayer = new AndroidJavaClass("android.os.Environment"))
-                using (var currentActivity = unityPlayer.CallStatic<AndroidJavaObject>("getExternalStorageDirectory"))
+                using (var environment = new AndroidJavaClass("android.os.Environment"))
+                using (var externalStorageDirectory = environment.CallStatic<AndroidJavaObject>("getExternalStorageDirectory"))
                 {
                     // Builds the app-specific external folder by hand, e.g. "/storage/emulated/0"
                     // + "/Android/data/" + package + "/files".
-                    return currentActivity.Call<string>("getAbsolutePath") + "/Android/data/" + AndroidPackageName + "/files";
+                    return externalStorageDirectory.Call<string>("getAbsolutePath") + "/Android/data/" + AndroidPackageName + "/files";
                 }
             }
         }
